@@ -1,0 +1,11 @@
+namespace App.Core
+{
+	internal class AppBootstrap
+	{
+		private static bool initialized;
+
+		internal static void Initialize()
+		{
+		}
+	}
+}

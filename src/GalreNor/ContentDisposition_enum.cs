@@ -1,0 +1,10 @@
+namespace GalreNor
+{
+	public enum ContentDisposition_enum
+	{
+		Attachment,
+		Inline,
+		NotSpecified = 30,
+		Unknown = 40
+	}
+}
