@@ -102,7 +102,7 @@ namespace GalreNor
                    }
                    objHeader.szTYPE = obj.messagetype;
                    objHeader.szFrom = olmReader.JoinAddressNames(obj.MessageInfo.FromEmailAddress);
-                   objHeader.szSubject = olmReader.removeSpecialChar(obj.MessageInfo.Subject);
+                   objHeader.szSubject = olmReader.RemoveHTMLTags(obj.MessageInfo.Subject);
                    objHeader.szDate = olmReader.ParseOlmDateTime(obj.MessageInfo.ReceivedTime).ToString();
 
                    if (folderTree.InvokeRequired)
@@ -144,8 +144,8 @@ namespace GalreNor
                            objHeader.Att = false;
                            objHeader.szTYPE = obj.messagetype;
                            objHeader.szFrom = olmReader.JoinAddressNames(contactData.OPFContactCopyDefaultEmailAddress);
-                           objHeader.szSubject = olmReader.removeSpecialChar(contactData.OPFContactCopyFirstName);
-                           objHeader.szDate = olmReader.removeSpecialChar(contactData.OPFContactCopyLastName);
+                           objHeader.szSubject = olmReader.RemoveHTMLTags(contactData.OPFContactCopyFirstName);
+                           objHeader.szDate = olmReader.RemoveHTMLTags(contactData.OPFContactCopyLastName);
                            objHeader.contactInfoData = contactData;
                            if (folderTree.InvokeRequired)
                                folderTree.Invoke((MethodInvoker)delegate
@@ -188,9 +188,9 @@ namespace GalreNor
                            clsMessageHeader objHeader = new clsMessageHeader();
                            objHeader.Att = false;
                            objHeader.szTYPE = obj.messagetype;
-                           objHeader.szFrom = olmReader.removeSpecialChar(appointmentData.OPFCalendarEventSetIsOwner);
-                           objHeader.szSubject = olmReader.removeSpecialChar(appointmentData.OPFCalendarEventCopyLocation);
-                           objHeader.szDate = olmReader.removeSpecialChar(appointmentData.OPFCalendarEventCopyModDate);
+                           objHeader.szFrom = olmReader.RemoveHTMLTags(appointmentData.OPFCalendarEventSetIsOwner);
+                           objHeader.szSubject = olmReader.RemoveHTMLTags(appointmentData.OPFCalendarEventCopyLocation);
+                           objHeader.szDate = olmReader.RemoveHTMLTags(appointmentData.OPFCalendarEventCopyModDate);
                            objHeader.appointmentInfoData = appointmentData;
                            if (folderTree.InvokeRequired)
                                folderTree.Invoke((MethodInvoker)delegate
@@ -233,9 +233,9 @@ namespace GalreNor
                            clsMessageHeader objHeader = new clsMessageHeader();
                            objHeader.Att = false;
                            objHeader.szTYPE = obj.messagetype;
-                           objHeader.szFrom = olmReader.removeSpecialChar(taskData.OPFTaskCopyName);
-                           objHeader.szSubject = olmReader.removeSpecialChar(taskData.OPFTaskCopyNote);
-                           objHeader.szDate = olmReader.removeSpecialChar(taskData.OPFTaskCopyDueDateTime);
+                           objHeader.szFrom = olmReader.RemoveHTMLTags(taskData.OPFTaskCopyName);
+                           objHeader.szSubject = olmReader.RemoveHTMLTags(taskData.OPFTaskCopyNote);
+                           objHeader.szDate = olmReader.RemoveHTMLTags(taskData.OPFTaskCopyDueDateTime);
                            objHeader.taskInfoData = taskData;
                            if (folderTree.InvokeRequired)
                                folderTree.Invoke((MethodInvoker)delegate
@@ -277,9 +277,9 @@ namespace GalreNor
                            clsMessageHeader objHeader = new clsMessageHeader();
                            objHeader.Att = false;
                            objHeader.szTYPE = obj.messagetype;
-                           objHeader.szFrom = olmReader.removeSpecialChar(noteData.OPFNoteCopyCreationDate);
-                           objHeader.szSubject = olmReader.removeSpecialChar(noteData.OPFNoteCopyTitle);
-                           objHeader.szDate = olmReader.removeSpecialChar(noteData.OPFNoteCopyModDate);
+                           objHeader.szFrom = olmReader.RemoveHTMLTags(noteData.OPFNoteCopyCreationDate);
+                           objHeader.szSubject = olmReader.RemoveHTMLTags(noteData.OPFNoteCopyTitle);
+                           objHeader.szDate = olmReader.RemoveHTMLTags(noteData.OPFNoteCopyModDate);
                            objHeader.noteInfoData = noteData;
                            if (folderTree.InvokeRequired)
                                folderTree.Invoke((MethodInvoker)delegate
@@ -350,7 +350,7 @@ namespace GalreNor
            {
                if (folderPath == info.FolderPath)
                {
-                   if (info.FileName.ToLower().Contains(".olm.message"))
+                   if (info.FileName.ToLower().EndsWith(".xml"))
                    {
                        ls.Add(info.entry);
                    }
@@ -437,7 +437,7 @@ namespace GalreNor
            if (obj.messagetype == "mail")
            {
                FromLabel.Text = olmReader.JoinAddressNames(obj.MessageInfo.FromEmailAddress);
-               SubjectLabel.Text = olmReader.removeSpecialChar(obj.MessageInfo.Subject);
+               SubjectLabel.Text = olmReader.RemoveHTMLTags(obj.MessageInfo.Subject);
                ToLabel.Text = olmReader.JoinAddressNames(obj.MessageInfo.ToEmailAddress);
                CcLabel.Text = olmReader.JoinAddressNames(obj.MessageInfo.CcEmailAddress);
                DateLabel.Text = olmReader.ParseOlmDateTime(obj.MessageInfo.ReceivedTime).ToString();
@@ -461,7 +461,7 @@ namespace GalreNor
                                    }
                                    else if (item.Name.ToLower().ToString() == "size")
                                    {
-                                       attSize = olmReader.removeSpecialChar(item.Value.ToString());
+                                       attSize = olmReader.RemoveHTMLTags(item.Value.ToString());
                                    }
                                }
 
@@ -509,7 +509,7 @@ namespace GalreNor
                    filePath = ExtractFolder + "\\test.html";
                    sw = new StreamWriter(filePath, false, System.Text.Encoding.UTF8);
                    // Write reducted html content
-                   resHTML = olmReader.removeSpecialChar(obj.MessageInfo.HTMLBody);
+                   resHTML = olmReader.RemoveHTMLTags(obj.MessageInfo.HTMLBody);
                    sw.Write(resHTML);
                    sw.Close();
 
@@ -527,7 +527,7 @@ namespace GalreNor
                    sw = new StreamWriter(filePath);
 
                    // Redact the text body to remove special characters
-                   resRichText = olmReader.removeSpecialChar(obj.MessageInfo.TextBody);
+                   resRichText = olmReader.RemoveHTMLTags(obj.MessageInfo.TextBody);
 
                    // Write to file
                    sw.Write(resRichText);
@@ -547,7 +547,7 @@ namespace GalreNor
 
                    // Text Content
                    sw = new StreamWriter(filePath);
-                   req = olmReader.removeSpecialChar(obj.MessageInfo.TextBody);
+                   req = olmReader.RemoveHTMLTags(obj.MessageInfo.TextBody);
                    sw.Write(req);
                    sw.Close();
                    if (File.Exists(filePath))

@@ -89,7 +89,8 @@ namespace GalreNor
         private Label infoLabel;
         private ListView AttachmentList;
         private WebBrowser BodyBrowser;
-        private StatusStrip statusStrip;
+        private StatusStrip statusBar;
+        private Label fromCaption;
         private FastObjectListView MessageList;
         private ImageList headerImages;
         private OLVColumn dateColumn;

@@ -642,7 +642,7 @@ namespace GalreNor
                                         {
                                             OLMMessageInfo messageInfo = readPST.LoadMessageFromArchive(entries);
 
-                                            if (messageInfo.messagetype == "PR_MESSAGE_CLASS : IPM.Appointment")
+                                            if (messageInfo.messagetype == "mail")
                                             {
                                                 if (SoftwareAs.ToLower() != "free" && folderCounter > 29)
                                                 {

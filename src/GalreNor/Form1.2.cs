@@ -111,7 +111,7 @@ namespace GalreNor
                 if (loadDialog != null && !loadDialog.CancelProcess)
                 {
                     owner.ExtractFolder = loadDialog.tempPath;
-                    owner.olmReader.SetExtractFolder(owner.ExtractFolder);
+                    owner.olmReader.SetBaseDirectory(owner.ExtractFolder);
 
                     owner.RootFolderPath = loadDialog.OLMFilePath;
                     owner.destinationStoreName = Path.GetFileName(owner.RootFolderPath);

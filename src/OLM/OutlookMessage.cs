@@ -2416,7 +2416,7 @@ namespace Olm
                 {
                     String destFilePath = GetBaseDirectory() + "\\" + "TEMPFILES";
                     System.IO.Directory.CreateDirectory(destFilePath);
-                    string newfilename = destFilePath + _thisfilename;
+                    string newfilename = destFilePath + "\\" + _thisfilename;
                     if (System.IO.File.Exists(newfilename) == false)
                     {
                         try
@@ -2487,7 +2487,7 @@ namespace Olm
                 thisfilename = _messagestoextract.FileName;
                 String destFilePath = GetBaseDirectory() + "\\" + "TEMPFILES";
                 System.IO.Directory.CreateDirectory(destFilePath);
-                string newfilename = destFilePath + thisfilename;
+                string newfilename = destFilePath + "\\" + thisfilename;
                 if (System.IO.File.Exists(newfilename) == false)
                 {
                     try
@@ -2565,7 +2565,7 @@ namespace Olm
                 {
                     case "email":
                         {
-                            messageInfo.messagetype = "email";
+                            messageInfo.messagetype = "mail";
                             if (item.HasElements)
                             {
                                 messageInfo.MessageInfo = ParseEmailInfo(item);
@@ -2575,7 +2575,7 @@ namespace Olm
                         }
                     case "contact":
                         {
-                            messageInfo.messagetype = "contact";
+                            messageInfo.messagetype = "Contacts";
                             if (item.HasElements)
                             {
                                 ContactInfoData ci = new ContactInfoData();
@@ -2586,7 +2586,7 @@ namespace Olm
                         }
                     case "appointment":
                         {
-                            messageInfo.messagetype = "appointment";
+                            messageInfo.messagetype = "Calendar";
                             if (item.HasElements)
                             {
                                 AppointmentInfoData ai = new AppointmentInfoData();
@@ -2597,7 +2597,7 @@ namespace Olm
                         }
                     case "task":
                         {
-                            messageInfo.messagetype = "task";
+                            messageInfo.messagetype = "Tasks";
                             if (item.HasElements)
                             {
                                 TaskInfoData ti = new TaskInfoData();
@@ -2608,7 +2608,7 @@ namespace Olm
                         }
                     case "note":
                         {
-                            messageInfo.messagetype = "note";
+                            messageInfo.messagetype = "Notes";
                             if (item.HasElements)
                             {
                                 NoteInfoData ni = new NoteInfoData();

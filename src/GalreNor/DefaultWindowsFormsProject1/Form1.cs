@@ -131,9 +131,9 @@ namespace GalreNor
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (xuRAryi5kX != null))
+            if (disposing && (components != null))
             {
-                xuRAryi5kX.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -308,7 +308,7 @@ namespace GalreNor
             this.folderTree.SelectedImageIndex = 0;
             this.folderTree.Size = new System.Drawing.Size(211, 488);
             this.folderTree.TabIndex = 0;
-            this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderChecked);
+            this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.checkedChange);
             this.folderTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderSelected);
             // 
             // treeviewimages
@@ -386,13 +386,13 @@ namespace GalreNor
             // 
             // olvColFrom
             // 
-            this.FromColumn.AspectName = "Subject";
+            this.FromColumn.AspectName = "From";
             this.FromColumn.Text = "Subject";
             this.FromColumn.Width = 260;
             // 
             // olvColTo
             // 
-            this.SubjectColumn.AspectName = "From";
+            this.SubjectColumn.AspectName = "Subject";
             this.SubjectColumn.Text = "From";
             this.SubjectColumn.Width = 260;
             // 
@@ -637,7 +637,7 @@ namespace GalreNor
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "GalreNor";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.OnFormLoad);
+            this.Load += new System.EventHandler(this.Form1_Load);
             this.mainMenu.ResumeLayout(false);
             this.mainMenu.PerformLayout();
             this.toolbar.ResumeLayout(false);

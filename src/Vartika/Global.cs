@@ -1,0 +1,7 @@
+namespace Vartika.MineriaUI
+{
+    public static class Global
+    {
+        public static string MyFontName = "Microsoft Sans Serif";
+    }
+}
