@@ -17,7 +17,7 @@ namespace GalreNor
             folderTree.ImageList = headerImages;
         }
 
-        void UpdateActivationState()
+        internal void UpdateActivationState()
         {
             if (!software_activation())
             {

@@ -379,7 +379,7 @@ namespace GalreNor
         }
         private void OnBuyClick(object sender, EventArgs e)
         {
-            Process.Start(product.pd_buyurl);
+            OpenInBrowser(product.pd_buyurl);
         }
         private void OnActivateClick(object sender, EventArgs e)
         {

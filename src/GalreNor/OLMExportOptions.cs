@@ -46,7 +46,7 @@ namespace GalreNor
             groupBox2 = new GroupBox { Text = "Destination", Font = font, ForeColor = Color.Gray, Location = new Point(6, 6), Size = new Size(426, 110) };
             label1 = new Label { Text = "Save the checked folders' mails (.eml) in:", ForeColor = SystemColors.ControlText, Location = new Point(6, 24), Size = new Size(414, 20) };
             txtDestination = new TextBox { Name = "txtDestination", Location = new Point(9, 47), Size = new Size(300, 23) };
-            btnBrowse = new Button { Name = "btnBrowse", Text = "Browse...", Location = new Point(315, 45), Size = new Size(105, 27) };
+            btnBrowse = new Button { Name = "btnBrowse", Text = "Browse...", ForeColor = SystemColors.ControlText, Location = new Point(315, 45), Size = new Size(105, 27) };
             btnStart = new Button { Name = "btnStart", Text = "Start", BackColor = Color.Gray, ForeColor = Color.White, FlatStyle = FlatStyle.Flat, Location = new Point(301, 75), Size = new Size(119, 30) };
             groupBox2.Controls.AddRange(new Control[] { label1, txtDestination, btnBrowse, btnStart });
 

@@ -63,7 +63,7 @@ namespace Resources2
             { 12174, "GalreNor licence pass phrase" },
             { 20612, "Demo" },
             { 20816, " - Unregistered Demo" },
-            { 20868, "Activated" },
+            { 20868, "Free" },
             { 20880, " - Registered" },
             { 20624, "The server's certificate could not be validated. Do you want to trust it?" },
             { 20716, "Certificate" },

@@ -34,7 +34,16 @@ namespace GalreNor
         /// <param name="e"></param>
         private void OpenHelpPage(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(product.pd_helpurl);
+            OpenInBrowser(product.pd_helpurl);
+        }
+
+        // Mono's shell execute does not hand a URL to xdg-open: off Windows, xdg-open is called itself.
+        private static void OpenInBrowser(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + url + "\"");
+            else
+                System.Diagnostics.Process.Start(url);
         }
 
         /// <summary>
