@@ -143,9 +143,9 @@ namespace GalreNor
                            clsMessageHeader objHeader = new clsMessageHeader();
                            objHeader.Att = false;
                            objHeader.szTYPE = obj.messagetype;
-                           objHeader.szFrom = olmReader.JoinAddressNames(contactData.OPFContactCopyDefaultEmailAddress);
-                           objHeader.szSubject = olmReader.RemoveHTMLTags(contactData.OPFContactCopyFirstName);
-                           objHeader.szDate = olmReader.RemoveHTMLTags(contactData.OPFContactCopyLastName);
+                           objHeader.szFrom = olmReader.RemoveHTMLTags(contactData.OPFContactCopyFirstName);
+                           objHeader.szSubject = olmReader.RemoveHTMLTags(contactData.OPFContactCopyLastName);
+                           objHeader.szDate = olmReader.JoinAddressNames(contactData.OPFContactCopyDefaultEmailAddress);
                            objHeader.contactInfoData = contactData;
                            if (folderTree.InvokeRequired)
                                folderTree.Invoke((MethodInvoker)delegate
@@ -598,7 +598,7 @@ namespace GalreNor
                    if (!string.IsNullOrEmpty(noteData.OPFNoteCopyCreationDate))
                    {
                        con = con + noteData.OPFNoteCopyCreationDate;
-                       con = con + "<br/";
+                       con = con + "<br/>";
                        str.Append(con);
                        str.AppendLine();
                    }
@@ -610,7 +610,7 @@ namespace GalreNor
                    if (!string.IsNullOrEmpty(noteData.OPFNoteCopyTitle))
                    {
                        con = con + noteData.OPFNoteCopyTitle;
-                       con = con + "<br/";
+                       con = con + "<br/>";
                        str.Append(con);
                        str.AppendLine();
                    }
@@ -621,7 +621,7 @@ namespace GalreNor
                    if (!string.IsNullOrEmpty(noteData.OPFNoteCopyText))
                    {
                        con = con + noteData.OPFNoteCopyText;
-                       con = con + "<br/";
+                       con = con + "<br/>";
                        str.Append(con);
                        str.AppendLine();
                    }

@@ -635,7 +635,7 @@ namespace GalreNor
                         stringBuilder57.AppendLine();
                     }
                     if (contact.OPFContactCopyOtherStreetAddress != null) {
-                        columnName = DataMigrationApp.Resource("OPFContactCopyHomeStreetAddress");
+                        columnName = DataMigrationApp.Resource("OPFContactCopyOtherStreetAddress");
                         columnName += contact.OPFContactCopyOtherStreetAddress;
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);

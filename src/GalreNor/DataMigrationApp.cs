@@ -1,8 +1,17 @@
-// SHELL: to be written (issue 4)
+using System.Resources;
+
 namespace GalreNor
 {
-    internal class DataMigrationApp
+    /// <summary>Captions of the contact report, from the resource GalreNor.DataMigrationApp.resources (DataMigrationApp.resx).</summary>
+    internal static class DataMigrationApp
     {
-        internal static string Resource(string fieldName) { return fieldName; }
+        private static readonly ResourceManager resources =
+            new ResourceManager("GalreNor.DataMigrationApp", typeof(DataMigrationApp).Assembly);
+
+        /// <summary>The caption put before the contact field <paramref name="fieldName"/>, e.g. "Default Email Address : ".</summary>
+        internal static string Resource(string fieldName)
+        {
+            return resources.GetString(fieldName) ?? fieldName + " : ";
+        }
     }
 }

@@ -2432,7 +2432,7 @@ namespace Olm
                         input = SanitizeXmlText(input);
                         sr.Close();
                         System.IO.File.WriteAllText(newfilename, input);
-                        XmlReader reader = XmlReader.Create(newfilename);
+                        XmlReader reader = XmlReader.Create(new StringReader(input));
                         XDocument recieve = XDocument.Load(reader);
                         messageInfo = ParseOlmMessage(recieve.Root);
                     }
@@ -2504,7 +2504,7 @@ namespace Olm
                     sr.Close();
 
                     System.IO.File.WriteAllText(newfilename, input);
-                    XmlReader reader = XmlReader.Create(newfilename);
+                    XmlReader reader = XmlReader.Create(new StringReader(input));
                     XDocument recieve = XDocument.Load(reader);
                     messageInfo = ParseOlmMessage(recieve.Root);
 
