@@ -27,8 +27,6 @@ namespace SevenZip
         public int Index { get; set; }
         public string FileName { get; set; }
         public bool IsDirectory { get; set; }
-
-        public override string ToString() => FileName;
     }
 
     /// <summary>Reads a zip archive. The entry list is read once; the file is opened again for each extraction.</summary>
