@@ -387,10 +387,10 @@ namespace GalreNor
                            trimOLMPath = trimOLMPath.Replace("Recovered_Items\\", "");
                            trimOLMPath = trimOLMPath.Replace("Purges\\", "");
                            trimOLMPath = trimOLMPath.Replace("\\", "");
-                           selectedNodePath = selectedNodePath.Replace("\\", "");
                            selectedNodePath = selectedNodePath.Replace("Archive\\", "");
                            selectedNodePath = selectedNodePath.Replace("Recovered_Items\\", "");
                            selectedNodePath = selectedNodePath.Replace("Purges\\", "");
+                           selectedNodePath = selectedNodePath.Replace("\\", "");
                            if (selectedNodePath == trimOLMPath)
                            {
                                if (!info.FolderPath.Contains("Server Connection Folders\\"))
@@ -597,7 +597,7 @@ namespace GalreNor
                    con = "Creation Date : ";
                    if (!string.IsNullOrEmpty(noteData.OPFNoteCopyCreationDate))
                    {
-                       con = con + noteData.OPFNoteCopyCreationDate;
+                       con = con + System.Net.WebUtility.HtmlEncode(noteData.OPFNoteCopyCreationDate);
                        con = con + "<br/>";
                        str.Append(con);
                        str.AppendLine();
@@ -609,7 +609,7 @@ namespace GalreNor
                    con = "Title : ";
                    if (!string.IsNullOrEmpty(noteData.OPFNoteCopyTitle))
                    {
-                       con = con + noteData.OPFNoteCopyTitle;
+                       con = con + System.Net.WebUtility.HtmlEncode(noteData.OPFNoteCopyTitle);
                        con = con + "<br/>";
                        str.Append(con);
                        str.AppendLine();
@@ -620,7 +620,7 @@ namespace GalreNor
                    con = "Body : ";
                    if (!string.IsNullOrEmpty(noteData.OPFNoteCopyText))
                    {
-                       con = con + noteData.OPFNoteCopyText;
+                       con = con + System.Net.WebUtility.HtmlEncode(noteData.OPFNoteCopyText);
                        con = con + "<br/>";
                        str.Append(con);
                        str.AppendLine();

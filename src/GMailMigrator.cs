@@ -18,6 +18,7 @@ namespace GalreNor
         private string ImportImapServer;
         private string ImportImapPort;
         private bool connected;
+        private int failedCount;
         private Aspose.Email.Clients.Imap.ImapFolderInfo targetFolderInfo;
         private OlmExtractor readPST;
         private Aspose.Email.Clients.Imap.ImapClient m_log;
@@ -692,7 +693,7 @@ namespace GalreNor
                             button3.Enabled = true;
                             progressBar1.Value = 0;
                             btnCancel.Text = "Close";
-                            lblStatus.Text = "Completed...";
+                            lblStatus.Text = failedCount > 0 ? "Completed... mails not uploaded: " + failedCount : "Completed...";
                         }));
                     }
                     else
@@ -700,7 +701,7 @@ namespace GalreNor
                         button3.Enabled = true;
                         progressBar1.Value = 0;
                         btnCancel.Text = "Close";
-                        lblStatus.Text = "Completed...";
+                        lblStatus.Text = failedCount > 0 ? "Completed... mails not uploaded: " + failedCount : "Completed...";
                     }
                 }
                 catch
@@ -747,10 +748,14 @@ namespace GalreNor
                 try
                 {
                     m_log.AppendMessage(m_log.CurrentFolder.Name, msgPath);
-                    System.IO.File.Delete(msgPath);
                 }
                 catch (System.Exception)
                 {
+                    failedCount++;
+                }
+                finally
+                {
+                    System.IO.File.Delete(msgPath);
                 }
             }
             catch (System.Exception)

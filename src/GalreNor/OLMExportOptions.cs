@@ -124,6 +124,7 @@ namespace GalreNor
             readPST.SetFileInfos(olmfileInfo);
             readPST.SetFolderInfos(olmfolderInfo);
             readPST.SetArchiveExtractor(zipfile);
+            e.Result = 0;
 
             foreach (OLMFolderInfo objFOLDER in checkedFolders)
             {
@@ -174,6 +175,7 @@ namespace GalreNor
                         }
                         catch
                         {
+                            e.Result = (int)e.Result + 1;
                         }
                     }
                 }
@@ -203,7 +205,7 @@ namespace GalreNor
             }
             progressBar1.Value = 0;
             btnCancel.Text = "Close";
-            lblStatus.Text = e.Error != null ? "Error: " + e.Error.Message : e.Cancelled ? "Cancelled..." : "Completed...";
+            lblStatus.Text = e.Error != null ? "Error: " + e.Error.Message : e.Cancelled ? "Cancelled..." : (int)e.Result > 0 ? "Completed... mails not saved: " + e.Result : "Completed...";
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

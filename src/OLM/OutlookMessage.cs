@@ -99,7 +99,7 @@ namespace Olm
                     }
                     if (!(string.IsNullOrEmpty(taskInfo.OPFTaskCopyNote)) == true)
                     {
-                        mapiTask.Subject = RemoveHTMLTags(taskInfo.OPFTaskCopyNote);
+                        mapiTask.Body = RemoveHTMLTags(taskInfo.OPFTaskCopyNote);
                     }
                     if (!(string.IsNullOrEmpty(taskInfo.OPFTaskCopyNotePlain)) == true)
                     {
@@ -683,7 +683,7 @@ namespace Olm
             }
             mapiMessage = Aspose.Email.Mapi.MapiMessage.FromMailMessage(msg);
 
-            mapiMessage.MessageClass = "";
+            mapiMessage.MessageClass = "IPM.Note";
             mapiMessage.DeliveryTime = msg.Date;
             mapiMessage.ClientSubmitTime = msg.Date;
 
@@ -2320,8 +2320,8 @@ namespace Olm
         {
             if (!string.IsNullOrEmpty(returntext))
             {
-                returntext = returntext.Replace("\r\n", "<br/>");
-                returntext = returntext.Replace("\r", "<br/>");
+                returntext = returntext.Replace("\r\n", "<br />");
+                returntext = returntext.Replace("\r", "<br />");
                 returntext = returntext.Replace("\t", " ");
                 returntext = returntext.Replace("<br />", "\r\n");
                 returntext = returntext.Replace("<li>", "");
@@ -2636,8 +2636,8 @@ namespace Olm
         {
             returntext = returntext.Replace("&-%lt;", "&lt;");
             returntext = returntext.Replace("&-%gt;", "&gt;");
-            returntext = returntext.Replace("&-%quot;", "&quot");
-            returntext = returntext.Replace("&-%amp;", "&amp");
+            returntext = returntext.Replace("&-%quot;", "&quot;");
+            returntext = returntext.Replace("&-%amp;", "&amp;");
             returntext = returntext.Replace('\0', ' ');
             returntext = returntext.Replace('\u0001', ' ');
             returntext = returntext.Replace('\u0002', ' ');

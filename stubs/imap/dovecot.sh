@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Stand-in for Gmail's IMAP server: Debian's dovecot-imapd, configured under a folder of its
 # own (nothing under /etc/dovecot is read or changed), plain IMAP without TLS on 127.0.0.1,
-# one test user, "/" as the hierarchy separator, maildir storage in that folder.
+# one test user, "/" as the hierarchy separator, maildir storage in that folder, and a user
+# "fulluser" (same password) whose mailbox is full: the server refuses its appends for quota.
 #
 # Usage: dovecot.sh start [PORT [USER [PASSWORD]]]   write the configuration, start, wait for the port
 #        dovecot.sh stop                              stop the server of that folder
@@ -60,6 +61,7 @@ write_config() {
     mkdir -p "$dir/run" "$dir/state" "$dir/mail" "$dir/home"
     chown "$mailuser:$mailgroup" "$dir/mail" "$dir/home"
     printf '%s:{PLAIN}%s:::::\n' "$user" "$password" > "$dir/users"
+    printf 'fulluser:{PLAIN}%s::::::userdb_quota_rule=*:storage=1B\n' "$password" >> "$dir/users"
     chmod 600 "$dir/users"
     cat > "$conf" <<EOF
 # Written by stubs/imap/dovecot.sh: the IMAP stand-in for Gmail.
@@ -83,6 +85,10 @@ mail_uid = $mailuser
 mail_gid = $mailgroup
 mail_home = $dir/home/%u
 mail_location = maildir:$dir/mail/%u:LAYOUT=fs
+mail_plugins = quota
+plugin {
+  quota = maildir:User quota
+}
 namespace inbox {
   inbox = yes
   separator = /

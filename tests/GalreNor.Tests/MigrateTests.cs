@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MailKit;
@@ -17,7 +18,10 @@ namespace GalreNor.Tests
         static readonly string User = Environment.GetEnvironmentVariable("IMAP_STANDIN_USER") ?? "testuser";
         static readonly string Password = Environment.GetEnvironmentVariable("IMAP_STANDIN_PASSWORD") ?? "testpass";
 
-        static string Migrate(string olm, string password, bool completes = true)
+        /// <summary>The upload's .eml files left in the migrator's temp folder by the last Migrate.</summary>
+        static string[] TempEml;
+
+        static string Migrate(string olm, string password, bool completes = true, string user = null)
         {
             string status = null;
             Ui.Run(() => Ui.WithMainForm(form =>
@@ -25,7 +29,7 @@ namespace GalreNor.Tests
                 Ui.OpenOlm(form, olm);
                 Ui.OnForm<GMailMigrator>(m =>
                 {
-                    ((TextBox)Ui.Field(m, "rdImapServer")).Text = User;
+                    ((TextBox)Ui.Field(m, "rdImapServer")).Text = user ?? User;
                     ((TextBox)Ui.Field(m, "txtPassword")).Text = password;
                     ((TextBox)Ui.Field(m, "txtImapPort")).Text = "127.0.0.1";
                     ((ComboBox)Ui.Field(m, "cmbEncyption")).SelectedItem = "Nothing";
@@ -33,8 +37,10 @@ namespace GalreNor.Tests
                     ((Button)Ui.Field(m, "btnStart")).PerformClick();
                     Label label = (Label)Ui.Field(m, "lblStatus");
                     if (completes)
-                        Ui.Pump(() => label.Text == "Completed...", 120);
+                        Ui.Pump(() => label.Text.StartsWith("Completed..."), 120);
                     status = label.Text;
+                    // all but the converter's own scratch file
+                    TempEml = Directory.GetFiles((string)Ui.Field(m, "tempPath"), "*.eml").Where(f => Path.GetFileName(f) != "outputmsg.eml").ToArray();
                     m.Close();
                 });
                 ((ToolStrip)Ui.Field(form, "toolbar")).Items.Cast<ToolStripItem>().First(i => i.Text == "Details").PerformClick();
@@ -90,6 +96,15 @@ namespace GalreNor.Tests
             string name = "Demo" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Migrate(MailFolder(name, 31), Password);
             Assert.Equal(30, Mailbox("INBOX/Local/com.microsoft.__Messages/" + name).Count);
+        }
+
+        [Fact]
+        public void MailsTheServerRefusesAreReportedAndTheirTempFilesRemoved()
+        {
+            // the stand-in's "fulluser" has a full mailbox: the server refuses each append
+            string name = "Full" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.Equal("Completed... mails not uploaded: 2", Migrate(MailFolder(name, 2), Password, user: "fulluser"));
+            Assert.Equal(new string[0], TempEml);
         }
 
         [Fact]

@@ -20,9 +20,10 @@ namespace GalreNor.Tests
                 ((TextBox)Ui.Field(d, "txtDestination")).Text = destination;
                 ((Button)Ui.Field(d, "btnStart")).PerformClick();
                 Label label = (Label)Ui.Field(d, "lblStatus");
+                Button cancel = (Button)Ui.Field(d, "btnCancel");
                 if (destination != "")
-                    Ui.Pump(() => label.Text == "Completed...");
-                status = label.Text + "|" + ((Button)Ui.Field(d, "btnCancel")).Text;
+                    Ui.Pump(() => cancel.Text == "Close");
+                status = label.Text + "|" + cancel.Text;
                 d.Close();
             });
             ((ToolStripMenuItem)Ui.Field(form, "helpMenu")).PerformClick();
@@ -41,8 +42,8 @@ namespace GalreNor.Tests
             entries.AddRange(new[]
             {
                 att.Replace('\\', '/'), "hello",
-                "Local/com.microsoft.__Messages/" + inbox + "/message_00001.xml", Olm.MailXml("First", "Alice A", "alice@example.org", "Body one", att),
-                "Local/com.microsoft.__Messages/" + inbox + "/message_00002.xml", Olm.MailXml("Second", "Bob B", "bob@example.org", "Body two"),
+                "Local/com.microsoft.__Messages/" + inbox + "/message_00001.xml", Olm.MailXml("First", "Alice A", "alice@example.org", "Body one&#13;&#10;second line", att),
+                "Local/com.microsoft.__Messages/" + inbox + "/message_00002.xml", Olm.MailXml("Second &-%amp; more", "Bob B", "bob@example.org", "Body two"),
                 "Local/com.microsoft.__Messages/" + sent + "/message_00001.xml", Olm.MailXml("Third", "Carol C", "carol@example.org", "Body three"),
                 "Local/com.microsoft.__Messages/" + drafts + "/message_00001.xml", Olm.MailXml("Unchecked", "Dan D", "dan@example.org", "Body four"),
             });
@@ -63,12 +64,12 @@ namespace GalreNor.Tests
             Assert.True(Directory.Exists(Path.Combine(root, "Local", "com.microsoft.__Messages", inbox)));
 
             var saved = files.Select(f => MimeMessage.Load(f)).ToDictionary(m => m.Subject);
-            Assert.Equal(new[] { "First", "Second", "Third" }, saved.Keys.OrderBy(x => x));
+            Assert.Equal(new[] { "First", "Second & more", "Third" }, saved.Keys.OrderBy(x => x));
             Assert.Equal("alice@example.org", saved["First"].From.Mailboxes.Single().Address);
             Assert.Equal("Alice A", saved["First"].From.Mailboxes.Single().Name);
             Assert.Equal("carol@example.org", saved["Third"].From.Mailboxes.Single().Address);
             Assert.Equal(new DateTime(2024, 3, 5, 10, 20, 30), saved["First"].Date.DateTime);
-            Assert.Contains("Body one", saved["First"].TextBody);
+            Assert.Matches("Body one\r?\nsecond line", saved["First"].TextBody);
             Assert.Equal("note.txt", saved["First"].Attachments.OfType<MimePart>().Single().FileName);
         }
 
@@ -92,6 +93,25 @@ namespace GalreNor.Tests
 
             Assert.Equal(new[] { "Destination folder missing!" }, boxes);
             Assert.Equal("Click start >>>|Cancel", status);
+        }
+
+        [Fact]
+        public void MailsThatCannotBeWrittenAreReported()
+        {
+            string olm = Olm.Make(Olm.Dirs("Local/com.microsoft.__Messages/Inbox").Concat(new[]
+            {
+                "Local/com.microsoft.__Messages/Inbox" + "/message_00001.xml", Olm.MailXml("One", "Alice A", "alice@example.org", "Body"),
+            }).ToArray());
+            // a file where the store's folder would go
+            string destination = Path.Combine(Path.GetTempPath(), "saveas-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(destination);
+            File.WriteAllText(Path.Combine(destination, StoreName(olm)), "");
+
+            Ui.Run(() => Ui.WithMainForm(form =>
+            {
+                Ui.OpenOlm(form, olm);
+                Assert.Equal("Completed... mails not saved: 1|Close", SaveAs(form, destination));
+            }));
         }
 
         [Fact]

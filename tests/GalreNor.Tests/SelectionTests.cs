@@ -13,9 +13,12 @@ namespace GalreNor.Tests
         const string Inbox = "Local/com.microsoft.__Messages/Inbox";
         const string Attachment = Inbox + "/com.microsoft.__Attachments/report.pdf";
 
+        const string OldArchive = "Local/com.microsoft.__Messages/Archive/Old";
+
         static readonly string Archive = Olm.Make(Olm.Dirs(Inbox + "/com.microsoft.__Attachments", Inbox + "/Sub",
-            "Local/Address Book", "Local/Events", "Local/Tasks", "Local/Notes").Concat(new[]
+            "Local/Address Book", "Local/Events", "Local/Tasks", "Local/Notes", OldArchive).Concat(new[]
         {
+            OldArchive + "/message_00001.xml", Olm.MailXml("Old times", "Dan", "dan@example.com", "old"),
             Inbox + "/message_00001.xml", Olm.MailXml("Quarterly report", "Alice Smith", "alice@example.com", "<p>Hello <b>Bob</b></p>", Attachment, html: true),
             Attachment, "%PDF fake",
             Inbox + "/message_00002.xml", Olm.MailXml("Lunch?", "Bob Jones", "bob@example.com", "Noon"),
@@ -28,7 +31,7 @@ namespace GalreNor.Tests
                 "<OPFCalendarEventCopyLocation>Room 4</OPFCalendarEventCopyLocation><OPFCalendarEventCopyStartTime>2024-03-06T09:00:00</OPFCalendarEventCopyStartTime>" +
                 "</appointment></appointments>",
             "Local/Tasks/Tasks.xml", "<tasks><task><OPFTaskCopyName>File taxes</OPFTaskCopyName><OPFTaskCopyDueDateTime>2024-04-15T00:00:00</OPFTaskCopyDueDateTime></task></tasks>",
-            "Local/Notes/Notes.xml", "<notes><note><OPFNoteCopyTitle>Groceries</OPFNoteCopyTitle><OPFNoteCopyText>Milk and eggs</OPFNoteCopyText></note></notes>",
+            "Local/Notes/Notes.xml", "<notes><note><OPFNoteCopyTitle>Groceries</OPFNoteCopyTitle><OPFNoteCopyText>Milk &amp; eggs &lt;2 dozen&gt;</OPFNoteCopyText></note></notes>",
         }).ToArray());
 
         /// <summary>Opens the archive, selects the folder's tree node and returns the list's rows as "cell|cell|...".</summary>
@@ -51,6 +54,9 @@ namespace GalreNor.Tests
             Ui.Pump(() => File.Exists(report), 10);
             return File.ReadAllText(report);
         }
+
+        /// <summary>A report of rows in one table.</summary>
+        const string OneTable = @"^<table>\s*(<tr>((?!</?table>).)*</tr>\s*){2,}</table>\s*$";
 
         static string Text(Form1 form, string control) => ((Control)Ui.Field(form, control)).Text;
 
@@ -78,6 +84,16 @@ namespace GalreNor.Tests
         }
 
         [Fact]
+        public void AFolderUnderAnArchiveSegmentIsListed()
+        {
+            Ui.Run(() => Ui.WithMainForm(form =>
+            {
+                string date = new DateTime(2024, 3, 5, 10, 20, 30).ToString();
+                Assert.Equal(new[] { "Dan(dan@example.com)|Old times|" + date }, SelectFolder(form, OldArchive));
+            }));
+        }
+
+        [Fact]
         public void ContactIsListedAndItsReportWritten()
         {
             Ui.Run(() => Ui.WithMainForm(form =>
@@ -98,6 +114,7 @@ namespace GalreNor.Tests
                 string report = SelectRow(form, 0, "TempPreviewData.html");
                 Assert.Contains("Team meeting", report);
                 Assert.Contains("2024-03-06T09:00:00", report);
+                Assert.Matches(OneTable, report);
             }));
         }
 
@@ -107,7 +124,9 @@ namespace GalreNor.Tests
             Ui.Run(() => Ui.WithMainForm(form =>
             {
                 Assert.Equal(new[] { "File taxes||2024-04-15T00:00:00" }, SelectFolder(form, "Local/Tasks"));
-                Assert.Contains("File taxes", SelectRow(form, 0, "TempPreviewData.html"));
+                string report = SelectRow(form, 0, "TempPreviewData.html");
+                Assert.Contains("File taxes", report);
+                Assert.Matches(OneTable, report);
             }));
         }
 
@@ -119,7 +138,7 @@ namespace GalreNor.Tests
                 Assert.Equal(new[] { "|Groceries|" }, SelectFolder(form, "Local/Notes"));
                 string report = SelectRow(form, 0, "test.html");
                 Assert.Contains("Title : Groceries<br/>", report);
-                Assert.Contains("Body : Milk and eggs<br/>", report);
+                Assert.Contains("Body : Milk &amp; eggs &lt;2 dozen&gt;<br/>", report);
             }));
         }
 

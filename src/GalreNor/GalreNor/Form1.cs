@@ -18,7 +18,7 @@ namespace GalreNor
         {
             /// preview the task message here
             TaskInfoData taskInfo = clsMessage.taskInfoData;
-            StringBuilder htmldata = new StringBuilder();
+            StringBuilder htmldata = new StringBuilder("<table>");
             string htmlrow = "";
 
             if (taskInfo != null)
@@ -31,7 +31,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyReminderTime))
                     {
                         htmlrow += WebUtility.HtmlEncode(taskInfo.OPFTaskCopyReminderTime);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -45,7 +45,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyCompletedDateTime))
                     {
                         htmlrow += WebUtility.HtmlEncode(taskInfo.OPFTaskCopyCompletedDateTime);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -59,7 +59,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyName))
                     {
                         htmlrow += WebUtility.HtmlEncode(taskInfo.OPFTaskCopyName);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -73,7 +73,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyNote))
                     {
                         htmlrow += WebUtility.HtmlEncode(taskInfo.OPFTaskCopyNote);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -87,7 +87,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyNotePlain))
                     {
                         htmlrow += WebUtility.HtmlEncode(taskInfo.OPFTaskCopyNotePlain);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -101,7 +101,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskCopyDueDateTime))
                     {
                         htmlrow += WebUtility.HtmlEncode(taskInfo.OPFTaskCopyDueDateTime);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -115,12 +115,13 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(taskInfo.OPFTaskGetPriority))
                     {
                         htmlrow += WebUtility.HtmlEncode(taskInfo.OPFTaskGetPriority);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
                 }
 
+                htmldata.Append("</table>");
                 // show the data in the preview mode
                 string path = ExtractFolder + "\\TempPreviewData.html";
                 StreamWriter sw = new StreamWriter(path);
@@ -141,7 +142,7 @@ namespace GalreNor
         {
             /// preview the appointment information
             AppointmentInfoData appointmentInfo = clsMessage.appointmentInfoData;
-            StringBuilder htmldata = new StringBuilder();
+            StringBuilder htmldata = new StringBuilder("<table>");
             string htmlrow = "";
 
             if (appointmentInfo != null)
@@ -154,7 +155,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.InvitationsHaveBeenSent))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.InvitationsHaveBeenSent);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -168,7 +169,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventAllowNewTimeProposal))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventAllowNewTimeProposal);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -182,7 +183,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopyDismissTime))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopyDismissTime);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -196,7 +197,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopyEndTime))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopyEndTime);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -210,7 +211,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopyEndTimeZone))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopyEndTimeZone);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -224,7 +225,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopyFreeBusyStatus))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopyFreeBusyStatus);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -238,7 +239,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopyModDate))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopyModDate);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -252,7 +253,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopyReminderDelta))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopyReminderDelta);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -266,7 +267,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopyStartTime))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopyStartTime);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -280,7 +281,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopyReminderTime))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopyReminderTime);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -294,7 +295,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopySummary))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopySummary);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -308,7 +309,7 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventCopyTravelTime))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventCopyTravelTime);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
@@ -322,12 +323,13 @@ namespace GalreNor
                     if (!string.IsNullOrEmpty(appointmentInfo.OPFCalendarEventGetAcceptStatus))
                     {
                         htmlrow += WebUtility.HtmlEncode(appointmentInfo.OPFCalendarEventGetAcceptStatus);
-                        htmlrow += "</td></tr></table>";
+                        htmlrow += "</td></tr>";
                         htmldata.Append(htmlrow);
                         htmldata.AppendLine();
                     }
                 }
 
+                htmldata.Append("</table>");
                 // show the data in the preview mode
                 string path = ExtractFolder + "\\TempPreviewData.html";
                 StreamWriter sw = new StreamWriter(path);
