@@ -93,7 +93,7 @@ namespace GalreNor
             expot.DestinationStoreName = this.destinationStoreName;
             expot.tempPath = ExtractFolder;
 
-            expot.SERVER = Resources2.StringLookup.YEtaMvmwMq(33840);
+            expot.SERVER = Resources2.StringLookup.GetString(33840);
             expot.FormClosed += HandleEmptyFormClosed;
 
             expot.ShowDialog();
@@ -106,7 +106,7 @@ namespace GalreNor
                 this.Enabled = false;
                 DialogWindows.ModalForm dt = new DialogWindows.ModalForm();
                 dt.Owner = this;
-                dt.ipTXmilRfI(license);
+                dt.ShowLicense(license);
                 dt.StartPosition = FormStartPosition.CenterScreen;
                 dt.FormClosed += delegate { this.Enabled = true; dt = null; };
 

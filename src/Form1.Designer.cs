@@ -112,10 +112,10 @@ namespace GalreNor
             // 
             // viewMenu
             // 
-            this.viewMenu.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringLookup.YEtaMvmwMq(34222))));
-            this.viewMenu.Name = Resources2.StringLookup.YEtaMvmwMq(34306);
+            this.viewMenu.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringLookup.GetString(34222))));
+            this.viewMenu.Name = Resources2.StringLookup.GetString(34306);
             this.viewMenu.Size = new System.Drawing.Size(178, 22);
-            this.viewMenu.Text = Resources2.StringLookup.YEtaMvmwMq(34378);
+            this.viewMenu.Text = Resources2.StringLookup.GetString(34378);
             this.viewMenu.Click += new System.EventHandler(this.OnOpenMigratorClick);
             // 
             // exitToolStripMenuItem
@@ -413,7 +413,7 @@ namespace GalreNor
             this.stateImages.Images.SetKeyName(4, "calendar.ico");
             this.stateImages.Images.SetKeyName(5, "maillight.ico");
             this.stateImages.Images.SetKeyName(6, "mailread.ico");
-            this.stateImages.Images.SetKeyName(7, Resources2.StringLookup.YEtaMvmwMq(10586));
+            this.stateImages.Images.SetKeyName(7, Resources2.StringLookup.GetString(10586));
             // 
             // label12
             // 

@@ -370,8 +370,8 @@ namespace GalreNor
             if (dialog == null)
             {
                 dialog = new ModalForm();
-                dialog.ipTXmilRfI(license);
-                dialog.hO5XdJYQQu(product);
+                dialog.ShowLicense(license);
+                dialog.ShowProduct(product);
                 dialog.StartPosition = FormStartPosition.CenterScreen;
                 dialog.FormClosed += delegate { dialog = null; };
                 dialog.ShowDialog();
@@ -408,7 +408,7 @@ namespace GalreNor
                 this.Enabled = false;
                 dialog = new ModalForm();
                 dialog.Owner = this;
-                dialog.ipTXmilRfI(license);
+                dialog.ShowLicense(license);
                 dialog.StartPosition = FormStartPosition.CenterScreen;
                 dialog.FormClosed += delegate
                 {

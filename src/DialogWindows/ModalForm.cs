@@ -81,7 +81,7 @@ namespace DialogWindows
         }
 
         /// <summary>Shows the licence's fields (blank where none).</summary>
-        public void ipTXmilRfI(Lisense license)
+        public void ShowLicense(Lisense license)
         {
             if (license == null)
             {
@@ -96,7 +96,7 @@ namespace DialogWindows
         }
 
         /// <summary>Shows the product's fields (blank where none).</summary>
-        public void hO5XdJYQQu(Product product)
+        public void ShowProduct(Product product)
         {
             if (product == null)
             {

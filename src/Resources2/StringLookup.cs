@@ -79,10 +79,5 @@ namespace Resources2
         {
             return table[id];
         }
-
-        public static string YEtaMvmwMq(int id)
-        {
-            return GetString(id);
-        }
     }
 }
