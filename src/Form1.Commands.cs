@@ -12,7 +12,7 @@ namespace GalreNor
             
         }
 
-        private void HandleFormLoad(object sender, EventArgs e)
+        private void OnAttachmentSelected(object sender, EventArgs e)
         {
            
         }
@@ -114,7 +114,7 @@ namespace GalreNor
             }
         }
 
-        private void OnExportItemClick(object sender, EventArgs e)
+        private void OnOpenFileMenuClick(object sender, EventArgs e)
         {
             OpenBrowseDialog(null, null);
         }
@@ -129,7 +129,7 @@ namespace GalreNor
             OpenGMailMigrator(null, null);
         }
 
-        private void OnShowRegistrationClick(object sender, EventArgs e)
+        private void OnExitMenuClick(object sender, EventArgs e)
         {
             ConfirmExit();
         }

@@ -10,30 +10,30 @@ namespace GalreNor
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
             this.mainMenu = new System.Windows.Forms.MenuStrip();
             this.fileMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolsMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.helpMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.viewMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.aboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.registerMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.openMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveAsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.migrateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolsMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolbar = new System.Windows.Forms.ToolStrip();
             this.openButton = new System.Windows.Forms.ToolStripButton();
             this.ToolbarSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.exportButton = new System.Windows.Forms.ToolStripButton();
             this.ToolbarSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.refreshButton = new System.Windows.Forms.ToolStripButton();
+            this.migrateButton = new System.Windows.Forms.ToolStripButton();
             this.ToolbarSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.activationButton = new System.Windows.Forms.ToolStripButton();
             this.ToolbarSeparator4 = new System.Windows.Forms.ToolStripSeparator();
-            this.printButton = new System.Windows.Forms.ToolStripButton();
+            this.buyButton = new System.Windows.Forms.ToolStripButton();
             this.ToolbarSeparator6 = new System.Windows.Forms.ToolStripSeparator();
-            this.helpButton = new System.Windows.Forms.ToolStripButton();
+            this.aboutButton = new System.Windows.Forms.ToolStripButton();
             this.ToolbarSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.exitButton = new System.Windows.Forms.ToolStripButton();
             this.folderTree = new System.Windows.Forms.TreeView();
             this.headerImages = new System.Windows.Forms.ImageList(this.components);
             this.MessageList = new Vartika.FastObjectListView();
-            this.dateColumn = new Vartika.OLVColumn();
+            this.serialColumn = new Vartika.OLVColumn();
             this.attachmentColumn = new Vartika.OLVColumn();
             this.typeColumn = new Vartika.OLVColumn();
             this.FromColumn = new Vartika.OLVColumn();
@@ -41,12 +41,12 @@ namespace GalreNor
             this.DateColumn = new Vartika.OLVColumn();
             this.stateImages = new System.Windows.Forms.ImageList(this.components);
             this.CcLabel = new System.Windows.Forms.Label();
-            this.countLabel = new System.Windows.Forms.Label();
+            this.ccCaption = new System.Windows.Forms.Label();
             this.ToLabel = new System.Windows.Forms.Label();
-            this.pathLabel = new System.Windows.Forms.Label();
-            this.sizeLabel = new System.Windows.Forms.Label();
+            this.bccCaption = new System.Windows.Forms.Label();
+            this.subjectCaption = new System.Windows.Forms.Label();
             this.FromLabel = new System.Windows.Forms.Label();
-            this.subjectLabel = new System.Windows.Forms.Label();
+            this.dateCaption = new System.Windows.Forms.Label();
             this.SubjectLabel = new System.Windows.Forms.Label();
             this.DateLabel = new System.Windows.Forms.Label();
             this.fromCaption = new System.Windows.Forms.Label();
@@ -74,7 +74,7 @@ namespace GalreNor
             this.mainMenu.BackColor = System.Drawing.Color.DodgerBlue;
             this.mainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileMenu,
-            this.registerMenuItem});
+            this.toolsMenu});
             this.mainMenu.Location = new System.Drawing.Point(0, 0);
             this.mainMenu.Name = "menuStrip1";
             this.mainMenu.Padding = new System.Windows.Forms.Padding(6, 0, 0, 0);
@@ -85,10 +85,10 @@ namespace GalreNor
             // fileToolStripMenuItem
             // 
             this.fileMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolsMenu,
-            this.helpMenu,
-            this.viewMenu,
-            this.aboutMenuItem});
+            this.openMenuItem,
+            this.saveAsMenuItem,
+            this.migrateMenuItem,
+            this.exitMenuItem});
             this.fileMenu.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.fileMenu.Name = "fileToolStripMenuItem";
             this.fileMenu.Size = new System.Drawing.Size(67, 30);
@@ -96,52 +96,52 @@ namespace GalreNor
             // 
             // openToolStripMenuItem
             // 
-            this.toolsMenu.Image = ((System.Drawing.Image)(resources.GetObject("openToolStripMenuItem.Image")));
-            this.toolsMenu.Name = "openToolStripMenuItem";
-            this.toolsMenu.Size = new System.Drawing.Size(178, 22);
-            this.toolsMenu.Text = "Open Outlook File";
-            this.toolsMenu.Click += new System.EventHandler(this.OnExportItemClick);
+            this.openMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("openToolStripMenuItem.Image")));
+            this.openMenuItem.Name = "openToolStripMenuItem";
+            this.openMenuItem.Size = new System.Drawing.Size(178, 22);
+            this.openMenuItem.Text = "Open Outlook File";
+            this.openMenuItem.Click += new System.EventHandler(this.OnOpenFileMenuClick);
             // 
             // saveAsStellarOLMToolStripMenuItem
             // 
-            this.helpMenu.Image = ((System.Drawing.Image)(resources.GetObject("saveAsStellarOLMToolStripMenuItem.Image")));
-            this.helpMenu.Name = "saveAsStellarOLMToolStripMenuItem";
-            this.helpMenu.Size = new System.Drawing.Size(178, 22);
-            this.helpMenu.Text = "Save As VartikaOLM";
-            this.helpMenu.Click += new System.EventHandler(this.OnOpenExportClick);
+            this.saveAsMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("saveAsStellarOLMToolStripMenuItem.Image")));
+            this.saveAsMenuItem.Name = "saveAsStellarOLMToolStripMenuItem";
+            this.saveAsMenuItem.Size = new System.Drawing.Size(178, 22);
+            this.saveAsMenuItem.Text = "Save As VartikaOLM";
+            this.saveAsMenuItem.Click += new System.EventHandler(this.OnOpenExportClick);
             // 
-            // viewMenu
+            // migrateMenuItem
             // 
-            this.viewMenu.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringLookup.GetString(34222))));
-            this.viewMenu.Name = Resources2.StringLookup.GetString(34306);
-            this.viewMenu.Size = new System.Drawing.Size(178, 22);
-            this.viewMenu.Text = Resources2.StringLookup.GetString(34378);
-            this.viewMenu.Click += new System.EventHandler(this.OnOpenMigratorClick);
+            this.migrateMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringLookup.GetString(34222))));
+            this.migrateMenuItem.Name = Resources2.StringLookup.GetString(34306);
+            this.migrateMenuItem.Size = new System.Drawing.Size(178, 22);
+            this.migrateMenuItem.Text = Resources2.StringLookup.GetString(34378);
+            this.migrateMenuItem.Click += new System.EventHandler(this.OnOpenMigratorClick);
             // 
             // exitToolStripMenuItem
             // 
-            this.aboutMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("exitToolStripMenuItem.Image")));
-            this.aboutMenuItem.Name = "exitToolStripMenuItem";
-            this.aboutMenuItem.Size = new System.Drawing.Size(178, 22);
-            this.aboutMenuItem.Text = "Exit";
-            this.aboutMenuItem.Click += new System.EventHandler(this.OnShowRegistrationClick);
+            this.exitMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("exitToolStripMenuItem.Image")));
+            this.exitMenuItem.Name = "exitToolStripMenuItem";
+            this.exitMenuItem.Size = new System.Drawing.Size(178, 22);
+            this.exitMenuItem.Text = "Exit";
+            this.exitMenuItem.Click += new System.EventHandler(this.OnExitMenuClick);
             // 
             // helpToolStripMenuItem
             // 
-            this.registerMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.exitMenuItem});
-            this.registerMenuItem.ForeColor = System.Drawing.Color.Black;
-            this.registerMenuItem.Name = "helpToolStripMenuItem";
-            this.registerMenuItem.Size = new System.Drawing.Size(74, 30);
-            this.registerMenuItem.Text = "Tools";
+            this.toolsMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.helpMenuItem});
+            this.toolsMenu.ForeColor = System.Drawing.Color.Black;
+            this.toolsMenu.Name = "helpToolStripMenuItem";
+            this.toolsMenu.Size = new System.Drawing.Size(74, 30);
+            this.toolsMenu.Text = "Tools";
             // 
             // activationToolStripMenuItem
             // 
-            this.exitMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("activationToolStripMenuItem.Image")));
-            this.exitMenuItem.Name = "activationToolStripMenuItem";
-            this.exitMenuItem.Size = new System.Drawing.Size(147, 22);
-            this.exitMenuItem.Text = "Close File";
-            this.exitMenuItem.Click += new System.EventHandler(this.OpenHelpPage);
+            this.helpMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("activationToolStripMenuItem.Image")));
+            this.helpMenuItem.Name = "activationToolStripMenuItem";
+            this.helpMenuItem.Size = new System.Drawing.Size(147, 22);
+            this.helpMenuItem.Text = "Close File";
+            this.helpMenuItem.Click += new System.EventHandler(this.OpenHelpPage);
             // 
             // toolStrip1
             // 
@@ -155,13 +155,13 @@ namespace GalreNor
             this.ToolbarSeparator1,
             this.exportButton,
             this.ToolbarSeparator2,
-            this.refreshButton,
+            this.migrateButton,
             this.ToolbarSeparator3,
             this.activationButton,
             this.ToolbarSeparator4,
-            this.printButton,
+            this.buyButton,
             this.ToolbarSeparator6,
-            this.helpButton,
+            this.aboutButton,
             this.ToolbarSeparator5,
             this.exitButton});
             this.toolbar.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
@@ -212,16 +212,16 @@ namespace GalreNor
             // 
             // tbBtnDetails
             // 
-            this.refreshButton.BackColor = System.Drawing.Color.Transparent;
-            this.refreshButton.ForeColor = System.Drawing.Color.Black;
-            this.refreshButton.Image = ((System.Drawing.Image)(resources.GetObject("tbBtnDetails.Image")));
-            this.refreshButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.refreshButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.refreshButton.Name = "tbBtnDetails";
-            this.refreshButton.Size = new System.Drawing.Size(72, 53);
-            this.refreshButton.Text = "Details";
-            this.refreshButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.refreshButton.Click += new System.EventHandler(this.OpenGMailMigrator);
+            this.migrateButton.BackColor = System.Drawing.Color.Transparent;
+            this.migrateButton.ForeColor = System.Drawing.Color.Black;
+            this.migrateButton.Image = ((System.Drawing.Image)(resources.GetObject("tbBtnDetails.Image")));
+            this.migrateButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.migrateButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.migrateButton.Name = "tbBtnDetails";
+            this.migrateButton.Size = new System.Drawing.Size(72, 53);
+            this.migrateButton.Text = "Details";
+            this.migrateButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.migrateButton.Click += new System.EventHandler(this.OpenGMailMigrator);
             // 
             // toolStripSeparator4
             // 
@@ -248,14 +248,14 @@ namespace GalreNor
             // 
             // tbBtnPreviewBody
             // 
-            this.printButton.Image = ((System.Drawing.Image)(resources.GetObject("tbBtnPreviewBody.Image")));
-            this.printButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.printButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.printButton.Name = "tbBtnPreviewBody";
-            this.printButton.Size = new System.Drawing.Size(89, 53);
-            this.printButton.Text = "Email Body";
-            this.printButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.printButton.Click += new System.EventHandler(this.OnBuyClick);
+            this.buyButton.Image = ((System.Drawing.Image)(resources.GetObject("tbBtnPreviewBody.Image")));
+            this.buyButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.buyButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.buyButton.Name = "tbBtnPreviewBody";
+            this.buyButton.Size = new System.Drawing.Size(89, 53);
+            this.buyButton.Text = "Email Body";
+            this.buyButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.buyButton.Click += new System.EventHandler(this.OnBuyClick);
             // 
             // toolStripSeparator5
             // 
@@ -264,16 +264,16 @@ namespace GalreNor
             // 
             // tbBtnAdvSearch
             // 
-            this.helpButton.BackColor = System.Drawing.Color.Transparent;
-            this.helpButton.ForeColor = System.Drawing.Color.Black;
-            this.helpButton.Image = ((System.Drawing.Image)(resources.GetObject("tbBtnAdvSearch.Image")));
-            this.helpButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.helpButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.helpButton.Name = "tbBtnAdvSearch";
-            this.helpButton.Size = new System.Drawing.Size(74, 53);
-            this.helpButton.Text = "Mapping";
-            this.helpButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.helpButton.Click += new System.EventHandler(this.ShowAboutDialog);
+            this.aboutButton.BackColor = System.Drawing.Color.Transparent;
+            this.aboutButton.ForeColor = System.Drawing.Color.Black;
+            this.aboutButton.Image = ((System.Drawing.Image)(resources.GetObject("tbBtnAdvSearch.Image")));
+            this.aboutButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.aboutButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.aboutButton.Name = "tbBtnAdvSearch";
+            this.aboutButton.Size = new System.Drawing.Size(74, 53);
+            this.aboutButton.Text = "Mapping";
+            this.aboutButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.aboutButton.Click += new System.EventHandler(this.ShowAboutDialog);
             // 
             // toolStripSeparator11
             // 
@@ -333,7 +333,7 @@ namespace GalreNor
             // 
             // objListView1
             // 
-            this.MessageList.AllColumns.Add(this.dateColumn);
+            this.MessageList.AllColumns.Add(this.serialColumn);
             this.MessageList.AllColumns.Add(this.attachmentColumn);
             this.MessageList.AllColumns.Add(this.typeColumn);
             this.MessageList.AllColumns.Add(this.FromColumn);
@@ -345,7 +345,7 @@ namespace GalreNor
             this.MessageList.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.MessageList.CellEditUseWholeCell = false;
             this.MessageList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.dateColumn,
+            this.serialColumn,
             this.attachmentColumn,
             this.typeColumn,
             this.FromColumn,
@@ -370,8 +370,8 @@ namespace GalreNor
             // 
             // olvColS
             // 
-            this.dateColumn.AspectName = "Serial";
-            this.dateColumn.Width = 1;
+            this.serialColumn.AspectName = "Serial";
+            this.serialColumn.Width = 1;
             // 
             // olvColSubject
             // 
@@ -427,14 +427,14 @@ namespace GalreNor
             // 
             // label11
             // 
-            this.countLabel.AutoSize = true;
-            this.countLabel.BackColor = System.Drawing.Color.Transparent;
-            this.countLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.countLabel.Location = new System.Drawing.Point(2, 59);
-            this.countLabel.Name = "label11";
-            this.countLabel.Size = new System.Drawing.Size(26, 13);
-            this.countLabel.TabIndex = 40;
-            this.countLabel.Text = "CC:";
+            this.ccCaption.AutoSize = true;
+            this.ccCaption.BackColor = System.Drawing.Color.Transparent;
+            this.ccCaption.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ccCaption.Location = new System.Drawing.Point(2, 59);
+            this.ccCaption.Name = "label11";
+            this.ccCaption.Size = new System.Drawing.Size(26, 13);
+            this.ccCaption.TabIndex = 40;
+            this.ccCaption.Text = "CC:";
             // 
             // lbMCT
             // 
@@ -448,25 +448,25 @@ namespace GalreNor
             // 
             // label10
             // 
-            this.pathLabel.AutoSize = true;
-            this.pathLabel.BackColor = System.Drawing.Color.Transparent;
-            this.pathLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.pathLabel.Location = new System.Drawing.Point(2, 41);
-            this.pathLabel.Name = "label10";
-            this.pathLabel.Size = new System.Drawing.Size(26, 13);
-            this.pathLabel.TabIndex = 38;
-            this.pathLabel.Text = "BCC:";
+            this.bccCaption.AutoSize = true;
+            this.bccCaption.BackColor = System.Drawing.Color.Transparent;
+            this.bccCaption.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.bccCaption.Location = new System.Drawing.Point(2, 41);
+            this.bccCaption.Name = "label10";
+            this.bccCaption.Size = new System.Drawing.Size(26, 13);
+            this.bccCaption.TabIndex = 38;
+            this.bccCaption.Text = "BCC:";
             // 
             // label3
             // 
-            this.sizeLabel.AutoSize = true;
-            this.sizeLabel.BackColor = System.Drawing.Color.Transparent;
-            this.sizeLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.sizeLabel.Location = new System.Drawing.Point(2, 0);
-            this.sizeLabel.Name = "label3";
-            this.sizeLabel.Size = new System.Drawing.Size(42, 13);
-            this.sizeLabel.TabIndex = 34;
-            this.sizeLabel.Text = "Subject:";
+            this.subjectCaption.AutoSize = true;
+            this.subjectCaption.BackColor = System.Drawing.Color.Transparent;
+            this.subjectCaption.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.subjectCaption.Location = new System.Drawing.Point(2, 0);
+            this.subjectCaption.Name = "label3";
+            this.subjectCaption.Size = new System.Drawing.Size(42, 13);
+            this.subjectCaption.TabIndex = 34;
+            this.subjectCaption.Text = "Subject:";
             // 
             // lbMMH
             // 
@@ -480,15 +480,15 @@ namespace GalreNor
             // 
             // label4
             // 
-            this.subjectLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.subjectLabel.AutoSize = true;
-            this.subjectLabel.BackColor = System.Drawing.Color.Transparent;
-            this.subjectLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.subjectLabel.Location = new System.Drawing.Point(497, 0);
-            this.subjectLabel.Name = "label4";
-            this.subjectLabel.Size = new System.Drawing.Size(38, 13);
-            this.subjectLabel.TabIndex = 32;
-            this.subjectLabel.Text = "Date:";
+            this.dateCaption.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.dateCaption.AutoSize = true;
+            this.dateCaption.BackColor = System.Drawing.Color.Transparent;
+            this.dateCaption.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.dateCaption.Location = new System.Drawing.Point(497, 0);
+            this.dateCaption.Name = "label4";
+            this.dateCaption.Size = new System.Drawing.Size(38, 13);
+            this.dateCaption.TabIndex = 32;
+            this.dateCaption.Text = "Date:";
             // 
             // label5
             // 
@@ -536,7 +536,7 @@ namespace GalreNor
             this.AttachmentList.TabIndex = 0;
             this.AttachmentList.UseCompatibleStateImageBehavior = false;
             this.AttachmentList.View = System.Windows.Forms.View.SmallIcon;
-            this.AttachmentList.SelectedIndexChanged += new System.EventHandler(this.HandleFormLoad);
+            this.AttachmentList.SelectedIndexChanged += new System.EventHandler(this.OnAttachmentSelected);
             // 
             // wbDetails
             // 
@@ -608,15 +608,15 @@ namespace GalreNor
             this.treeSplitter.Panel2.Controls.Add(this.BodyBrowser);
             this.treeSplitter.Panel2.Controls.Add(this.CcLabel);
             this.treeSplitter.Panel2.Controls.Add(this.FromLabel);
-            this.treeSplitter.Panel2.Controls.Add(this.countLabel);
+            this.treeSplitter.Panel2.Controls.Add(this.ccCaption);
             this.treeSplitter.Panel2.Controls.Add(this.AttachmentList);
             this.treeSplitter.Panel2.Controls.Add(this.ToLabel);
             this.treeSplitter.Panel2.Controls.Add(this.fromCaption);
-            this.treeSplitter.Panel2.Controls.Add(this.pathLabel);
+            this.treeSplitter.Panel2.Controls.Add(this.bccCaption);
             this.treeSplitter.Panel2.Controls.Add(this.DateLabel);
-            this.treeSplitter.Panel2.Controls.Add(this.sizeLabel);
+            this.treeSplitter.Panel2.Controls.Add(this.subjectCaption);
             this.treeSplitter.Panel2.Controls.Add(this.SubjectLabel);
-            this.treeSplitter.Panel2.Controls.Add(this.subjectLabel);
+            this.treeSplitter.Panel2.Controls.Add(this.dateCaption);
             this.treeSplitter.Size = new System.Drawing.Size(663, 488);
             this.treeSplitter.SplitterDistance = 231;
             this.treeSplitter.TabIndex = 0;

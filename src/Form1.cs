@@ -54,12 +54,12 @@ namespace GalreNor
         public List<OLMFileInfo> olmfileInfo;
         private MenuStrip mainMenu;
         private ToolStripMenuItem fileMenu;
-        private ToolStripMenuItem toolsMenu;
-        private ToolStripMenuItem helpMenu;
-        private ToolStripMenuItem viewMenu;
-        private ToolStripMenuItem aboutMenuItem;
-        private ToolStripMenuItem registerMenuItem;
+        private ToolStripMenuItem openMenuItem;
+        private ToolStripMenuItem saveAsMenuItem;
+        private ToolStripMenuItem migrateMenuItem;
         private ToolStripMenuItem exitMenuItem;
+        private ToolStripMenuItem toolsMenu;
+        private ToolStripMenuItem helpMenuItem;
         private ToolStrip toolbar;
         private List<clsMessageHeader> MessageHeaders;
         private static FormClosedEventHandler formClosedHandler;
@@ -69,21 +69,21 @@ namespace GalreNor
         private ToolStripSeparator ToolbarSeparator1;
         private ToolStripButton exportButton;
         private ToolStripSeparator ToolbarSeparator2;
-        private ToolStripButton refreshButton;
+        private ToolStripButton migrateButton;
         private ToolStripSeparator ToolbarSeparator3;
         private ToolStripButton activationButton;
         private ToolStripSeparator ToolbarSeparator4;
-        private ToolStripButton helpButton;
+        private ToolStripButton aboutButton;
         private ToolStripSeparator ToolbarSeparator5;
         private ToolStripButton exitButton;
         private TreeView folderTree;
         private Label CcLabel;
-        private Label countLabel;
+        private Label ccCaption;
         private Label ToLabel;
-        private Label pathLabel;
-        private Label sizeLabel;
+        private Label bccCaption;
+        private Label subjectCaption;
         private Label FromLabel;
-        private Label subjectLabel;
+        private Label dateCaption;
         private Label SubjectLabel;
         private Label DateLabel;
         private Label infoLabel;
@@ -93,7 +93,7 @@ namespace GalreNor
         private Label fromCaption;
         private FastObjectListView MessageList;
         private ImageList headerImages;
-        private OLVColumn dateColumn;
+        private OLVColumn serialColumn;
         private OLVColumn attachmentColumn;
         private OLVColumn typeColumn;
         private OLVColumn FromColumn;
@@ -103,7 +103,7 @@ namespace GalreNor
         private PictureBox logoBox;
         private SplitContainer mainSplitter;
         private SplitContainer treeSplitter;
-        private ToolStripButton printButton;
+        private ToolStripButton buyButton;
         private ToolStripSeparator ToolbarSeparator6;
 
         [DllImport("kernel32", SetLastError = true)]

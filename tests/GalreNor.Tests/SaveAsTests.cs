@@ -26,7 +26,7 @@ namespace GalreNor.Tests
                 status = label.Text + "|" + cancel.Text;
                 d.Close();
             });
-            ((ToolStripMenuItem)Ui.Field(form, "helpMenu")).PerformClick();
+            ((ToolStripMenuItem)Ui.Field(form, "saveAsMenuItem")).PerformClick();
             return status;
         }
 
