@@ -61,19 +61,19 @@ namespace GalreNor
             if (this.folderTree.Nodes.Count == 0)
                 return;
 
-            OLMExportOptions expot = new OLMExportOptions();
-            expot.Owner = this;
-            expot.License = this.license;
-            expot.ProductInfo = this.product;
-            expot.olmfolderInfo = this.olmfolderInfo;
-            expot.olmfileInfo = this.olmfileInfo;
-            expot.zipfile = this.ArchiveExtractor;
-            expot.DestinationStoreName = this.destinationStoreName;
-            expot.SoftwareAs = this.activationStatus;
-            expot.tempPath = this.ExtractFolder;
-            expot.StartPosition = FormStartPosition.CenterScreen;
-            expot.FormClosed += delegate { expot = null; };
-            expot.ShowDialog();
+            OLMExportOptions exportOptions = new OLMExportOptions();
+            exportOptions.Owner = this;
+            exportOptions.License = this.license;
+            exportOptions.ProductInfo = this.product;
+            exportOptions.olmfolderInfo = this.olmfolderInfo;
+            exportOptions.olmfileInfo = this.olmfileInfo;
+            exportOptions.zipfile = this.ArchiveExtractor;
+            exportOptions.DestinationStoreName = this.destinationStoreName;
+            exportOptions.SoftwareAs = this.activationStatus;
+            exportOptions.tempPath = this.ExtractFolder;
+            exportOptions.StartPosition = FormStartPosition.CenterScreen;
+            exportOptions.FormClosed += delegate { exportOptions = null; };
+            exportOptions.ShowDialog();
         }
 
         private void OpenGMailMigrator(object sender, EventArgs e)
@@ -81,22 +81,22 @@ namespace GalreNor
             if (this.folderTree.Nodes.Count == 0)
                 return;
            
-            GMailMigrator expot = new GMailMigrator();
-            expot.SoftwareAs = this.activationStatus;
-            expot.StartPosition = FormStartPosition.CenterParent;
-            expot.LicenseInfo = this.license;
-            expot.ProductInfo = this.product;
-            expot.treeView = this.folderTree;
-            expot.olmfolderInfo = this.olmfolderInfo;
-            expot.olmfileInfo = this.olmfileInfo;
-            expot.zipfile = this.ArchiveExtractor;
-            expot.DestinationStoreName = this.destinationStoreName;
-            expot.tempPath = ExtractFolder;
+            GMailMigrator migrator = new GMailMigrator();
+            migrator.SoftwareAs = this.activationStatus;
+            migrator.StartPosition = FormStartPosition.CenterParent;
+            migrator.LicenseInfo = this.license;
+            migrator.ProductInfo = this.product;
+            migrator.treeView = this.folderTree;
+            migrator.olmfolderInfo = this.olmfolderInfo;
+            migrator.olmfileInfo = this.olmfileInfo;
+            migrator.zipfile = this.ArchiveExtractor;
+            migrator.DestinationStoreName = this.destinationStoreName;
+            migrator.tempPath = ExtractFolder;
 
-            expot.SERVER = Resources2.StringLookup.GetString(33840);
-            expot.FormClosed += HandleEmptyFormClosed;
+            migrator.SERVER = Resources2.StringLookup.GetString(33840);
+            migrator.FormClosed += HandleEmptyFormClosed;
 
-            expot.ShowDialog();
+            migrator.ShowDialog();
         }
 
         private void ShowRegistrationDialog(object sender, EventArgs e)
@@ -104,13 +104,13 @@ namespace GalreNor
             if (true)
             {
                 this.Enabled = false;
-                DialogWindows.ModalForm dt = new DialogWindows.ModalForm();
-                dt.Owner = this;
-                dt.ShowLicense(license);
-                dt.StartPosition = FormStartPosition.CenterScreen;
-                dt.FormClosed += delegate { this.Enabled = true; dt = null; };
+                DialogWindows.ModalForm dialog = new DialogWindows.ModalForm();
+                dialog.Owner = this;
+                dialog.ShowLicense(license);
+                dialog.StartPosition = FormStartPosition.CenterScreen;
+                dialog.FormClosed += delegate { this.Enabled = true; dialog = null; };
 
-                dt.ShowDialog();
+                dialog.ShowDialog();
             }
         }
 

@@ -35,14 +35,14 @@ namespace GalreNor
 			this.groupBox2 = new global::System.Windows.Forms.GroupBox();
 			this.label13 = new global::System.Windows.Forms.Label();
 			this.label12 = new global::System.Windows.Forms.Label();
-			this.rdPort = new global::System.Windows.Forms.TextBox();
+			this.txtImapPort = new global::System.Windows.Forms.TextBox();
 			this.label11 = new global::System.Windows.Forms.Label();
 			this.label6 = new global::System.Windows.Forms.Label();
-			this.cmbEncyption = new global::System.Windows.Forms.ComboBox();
-			this.txtImapPort = new global::System.Windows.Forms.TextBox();
+			this.cmbEncryption = new global::System.Windows.Forms.ComboBox();
+			this.txtImapServer = new global::System.Windows.Forms.TextBox();
 			this.label9 = new global::System.Windows.Forms.Label();
 			this.txtPassword = new global::System.Windows.Forms.TextBox();
-			this.rdImapServer = new global::System.Windows.Forms.TextBox();
+			this.txtUserName = new global::System.Windows.Forms.TextBox();
 			this.label8 = new global::System.Windows.Forms.Label();
 			this.label7 = new global::System.Windows.Forms.Label();
 			this.button3 = new global::System.Windows.Forms.Button();
@@ -108,14 +108,14 @@ namespace GalreNor
 			this.label2.Text = "Please wait....";
 			this.groupBox2.Controls.Add(this.label13);
 			this.groupBox2.Controls.Add(this.label12);
-			this.groupBox2.Controls.Add(this.rdPort);
+			this.groupBox2.Controls.Add(this.txtImapPort);
 			this.groupBox2.Controls.Add(this.label11);
 			this.groupBox2.Controls.Add(this.label6);
-			this.groupBox2.Controls.Add(this.cmbEncyption);
-			this.groupBox2.Controls.Add(this.txtImapPort);
+			this.groupBox2.Controls.Add(this.cmbEncryption);
+			this.groupBox2.Controls.Add(this.txtImapServer);
 			this.groupBox2.Controls.Add(this.label9);
 			this.groupBox2.Controls.Add(this.txtPassword);
-			this.groupBox2.Controls.Add(this.rdImapServer);
+			this.groupBox2.Controls.Add(this.txtUserName);
 			this.groupBox2.Controls.Add(this.label8);
 			this.groupBox2.Controls.Add(this.label7);
 			this.groupBox2.Controls.Add(this.button3);
@@ -146,11 +146,11 @@ namespace GalreNor
 			this.label12.Size = new global::System.Drawing.Size(124, 13);
 			this.label12.TabIndex = 15;
 			this.label12.Text = "Example:imap.mailhost.example";
-			this.rdPort.Location = new global::System.Drawing.Point(171, 131);
-			this.rdPort.Name = "rdPort";
-			this.rdPort.Size = new global::System.Drawing.Size(148, 23);
-			this.rdPort.TabIndex = 14;
-			this.rdPort.Text = "993";
+			this.txtImapPort.Location = new global::System.Drawing.Point(171, 131);
+			this.txtImapPort.Name = "txtImapPort";
+			this.txtImapPort.Size = new global::System.Drawing.Size(148, 23);
+			this.txtImapPort.TabIndex = 14;
+			this.txtImapPort.Text = "993";
 			this.label11.AutoSize = true;
 			this.label11.Font = new System.Drawing.Font(global::Vartika.MineriaUI.Global.MyFontName, 10.25f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
 			this.label11.ForeColor = global::System.Drawing.Color.Gray;
@@ -168,25 +168,25 @@ namespace GalreNor
 			this.label6.Size = new global::System.Drawing.Size(113, 17);
 			this.label6.TabIndex = 12;
 			this.label6.Text = "Encryption method:";
-			this.cmbEncyption.DropDownStyle = global::System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cmbEncyption.FormattingEnabled = true;
-			this.cmbEncyption.Items.AddRange(new object[] {
+			this.cmbEncryption.DropDownStyle = global::System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cmbEncryption.FormattingEnabled = true;
+			this.cmbEncryption.Items.AddRange(new object[] {
 				"SSL",
 				"Nothing",
 				"Ssl2Only",
 				"Ssl3Only",
 				"TlsOnly"
 			});
-			this.cmbEncyption.Location = new global::System.Drawing.Point(171, 160);
-			this.cmbEncyption.Name = "cmbEncyption";
-			this.cmbEncyption.Size = new global::System.Drawing.Size(234, 25);
-			this.cmbEncyption.TabIndex = 11;
-			this.txtImapPort.Enabled = false;
-			this.txtImapPort.Location = new global::System.Drawing.Point(171, 29);
-			this.txtImapPort.Name = "txtImapPort";
-			this.txtImapPort.Size = new global::System.Drawing.Size(234, 23);
-			this.txtImapPort.TabIndex = 10;
-			this.txtImapPort.Text = "mail.mailhost.example";
+			this.cmbEncryption.Location = new global::System.Drawing.Point(171, 160);
+			this.cmbEncryption.Name = "cmbEncryption";
+			this.cmbEncryption.Size = new global::System.Drawing.Size(234, 25);
+			this.cmbEncryption.TabIndex = 11;
+			this.txtImapServer.Enabled = false;
+			this.txtImapServer.Location = new global::System.Drawing.Point(171, 29);
+			this.txtImapServer.Name = "txtImapServer";
+			this.txtImapServer.Size = new global::System.Drawing.Size(234, 23);
+			this.txtImapServer.TabIndex = 10;
+			this.txtImapServer.Text = "mail.mailhost.example";
 			this.label9.AutoSize = true;
 			this.label9.Enabled = false;
 			this.label9.Font = new System.Drawing.Font(global::Vartika.MineriaUI.Global.MyFontName, 10.25f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
@@ -201,10 +201,10 @@ namespace GalreNor
 			this.txtPassword.Size = new global::System.Drawing.Size(234, 23);
 			this.txtPassword.TabIndex = 5;
 			this.txtPassword.UseSystemPasswordChar = true;
-			this.rdImapServer.Location = new global::System.Drawing.Point(171, 71);
-			this.rdImapServer.Name = "rdImapServer";
-			this.rdImapServer.Size = new global::System.Drawing.Size(234, 23);
-			this.rdImapServer.TabIndex = 4;
+			this.txtUserName.Location = new global::System.Drawing.Point(171, 71);
+			this.txtUserName.Name = "txtUserName";
+			this.txtUserName.Size = new global::System.Drawing.Size(234, 23);
+			this.txtUserName.TabIndex = 4;
 			this.label8.AutoSize = true;
 			this.label8.Font = new System.Drawing.Font(global::Vartika.MineriaUI.Global.MyFontName, 10.25f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
 			this.label8.ForeColor = global::System.Drawing.Color.Gray;
@@ -344,14 +344,14 @@ namespace GalreNor
 		private GroupBox groupBox2;
 		private Label label13;
 		private Label label12;
-		private TextBox rdPort;
+		private TextBox txtImapPort;
 		private Label label11;
 		private Label label6;
-		private ComboBox cmbEncyption;
-		private TextBox txtImapPort;
+		private ComboBox cmbEncryption;
+		private TextBox txtImapServer;
 		private Label label9;
 		private TextBox txtPassword;
-		private TextBox rdImapServer;
+		private TextBox txtUserName;
 		private Label label8;
 		private Label label7;
 		private Button button3;

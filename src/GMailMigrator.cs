@@ -20,20 +20,20 @@ namespace GalreNor
         private bool connected;
         private int failedCount;
         private Aspose.Email.Clients.Imap.ImapFolderInfo targetFolderInfo;
-        private OlmExtractor readPST;
-        private Aspose.Email.Clients.Imap.ImapClient m_log;
+        private OlmExtractor olmReader;
+        private Aspose.Email.Clients.Imap.ImapClient imapClient;
         private string productTitle;
-        private Aspose.Email.Clients.Imap.ImapFolderInfoCollection dCollection;
+        private Aspose.Email.Clients.Imap.ImapFolderInfoCollection imapFolders;
         private string imapDefaultFolder;
-        private List<System.Windows.Forms.TreeNode> searchOption;
+        private List<System.Windows.Forms.TreeNode> treeNodes;
         private string SoftwaresType;
         private Product product;
         private string _SERVER;
         private Lisense license;
         private TreeView tvFolders;
         private string TempPath;
-        private string toPstPath;
-        private string sourceffPath;
+        private string destinationStoreName;
+        private string sourceOstPath;
         private List<clsFolderList> fldrList;
         private List<OLMFolderInfo> listofFolders;
         private List<OLMFileInfo> listofFiles;
@@ -125,11 +125,11 @@ namespace GalreNor
         {
             get
             {
-                return toPstPath;
+                return destinationStoreName;
             }
             set
             {
-                toPstPath = value;
+                destinationStoreName = value;
             }
         }
 
@@ -138,11 +138,11 @@ namespace GalreNor
         {
             get
             {
-                return sourceffPath;
+                return sourceOstPath;
             }
             set
             {
-                sourceffPath = value;
+                sourceOstPath = value;
             }
         }
 
@@ -204,25 +204,25 @@ namespace GalreNor
             ImportImapSecurity = "";
             ImportImapServer = "";
             ImportImapPort = "993";
-            m_log = new Aspose.Email.Clients.Imap.ImapClient();
+            imapClient = new Aspose.Email.Clients.Imap.ImapClient();
             imapDefaultFolder = "INBOX";
-            searchOption = new List<System.Windows.Forms.TreeNode>();
+            treeNodes = new List<System.Windows.Forms.TreeNode>();
         }
 
         private void GMailMigrator_Load(object sender, System.EventArgs e)
         {
             productTitle = ProductInfo.pd_title;
             label9.Enabled = true;
-            txtImapPort.Enabled = true;
+            txtImapServer.Enabled = true;
             label6.Enabled = true;
-            cmbEncyption.Enabled = true;
+            cmbEncryption.Enabled = true;
             SERVER = "Demo";
-            BuildTreeNodeList(searchOption, treeView.Nodes[0]);
-            readPST = new OlmExtractor();
-            readPST.SetBaseDirectory(tempPath);
-            readPST.SetFileInfos(olmfileInfo);
-            readPST.SetFolderInfos(olmfolderInfo);
-            readPST.SetArchiveExtractor(zipfile);
+            BuildTreeNodeList(treeNodes, treeView.Nodes[0]);
+            olmReader = new OlmExtractor();
+            olmReader.SetBaseDirectory(tempPath);
+            olmReader.SetFileInfos(olmfileInfo);
+            olmReader.SetFolderInfos(olmfolderInfo);
+            olmReader.SetArchiveExtractor(zipfile);
         }
 
         public void BuildTreeNodeList(List<System.Windows.Forms.TreeNode> Nodes, System.Windows.Forms.TreeNode Node)
@@ -237,7 +237,7 @@ namespace GalreNor
         private bool CheckTreeViewNode(string File)
         {
             bool flag = false;
-            foreach (System.Windows.Forms.TreeNode t1 in searchOption)
+            foreach (System.Windows.Forms.TreeNode t1 in treeNodes)
             {
                 if (t1.FullPath == File)
                 {
@@ -282,7 +282,7 @@ namespace GalreNor
             }
         }
 
-        private void SelectPST(string UserName, string Password, string ImportImapSecurity, string ImportImapServer, string ImportImapPort)
+        private void ConnectToImap(string UserName, string Password, string ImportImapSecurity, string ImportImapServer, string ImportImapPort)
         {
             this.UserName = UserName;
             this.Password = Password;
@@ -304,7 +304,7 @@ namespace GalreNor
         {
             try
             {
-                m_log = null;
+                imapClient = null;
                 connected = connect(UserName, Password, ImportImapServer, ImportImapSecurity, ImportImapPort);
             }
             catch (System.Exception)
@@ -317,34 +317,34 @@ namespace GalreNor
             connected = false;
             try
             {
-                m_log = new Aspose.Email.Clients.Imap.ImapClient();
-                m_log.Host = ImportImapServer;
-                m_log.Username = txtUserMail;
-                m_log.Password = txtPassword;
-                m_log.Port = int.Parse(ImportImapPort);
+                imapClient = new Aspose.Email.Clients.Imap.ImapClient();
+                imapClient.Host = ImportImapServer;
+                imapClient.Username = txtUserMail;
+                imapClient.Password = txtPassword;
+                imapClient.Port = int.Parse(ImportImapPort);
                 if (Security == "SSL")
                 {
-                    m_log.SecurityOptions = Aspose.Email.Clients.SecurityOptions.Auto;
+                    imapClient.SecurityOptions = Aspose.Email.Clients.SecurityOptions.Auto;
                 }
                 else if (Security == "Nothing")
                 {
-                    m_log.SecurityOptions = Aspose.Email.Clients.SecurityOptions.None;
+                    imapClient.SecurityOptions = Aspose.Email.Clients.SecurityOptions.None;
                 }
                 else if (Security == "Ssl2Only")
                 {
-                    m_log.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLAuto;
+                    imapClient.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLAuto;
                 }
                 else if (Security == "Ssl3Only")
                 {
-                    m_log.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLExplicit;
+                    imapClient.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLExplicit;
                 }
                 else if (Security == "TlsOnly")
                 {
-                    m_log.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLImplicit;
+                    imapClient.SecurityOptions = Aspose.Email.Clients.SecurityOptions.SSLImplicit;
                 }
                 else
                 {
-                    m_log.SecurityOptions = Aspose.Email.Clients.SecurityOptions.Auto;
+                    imapClient.SecurityOptions = Aspose.Email.Clients.SecurityOptions.Auto;
 
                 }
                 try
@@ -360,12 +360,12 @@ namespace GalreNor
                     {
                         lblStatus.Text = "srOpenConnection";
                     }
-                    dCollection = m_log.ListFolders();
+                    imapFolders = imapClient.ListFolders();
                     if (ImportImapServer != "mail.mailhost.example" || ImportImapServer != "INBOX")
                     {
-                        if (dCollection.Count > 0)
+                        if (imapFolders.Count > 0)
                         {
-                            foreach (ImapFolderInfo obj in dCollection)
+                            foreach (ImapFolderInfo obj in imapFolders)
                             {
                                 if (obj.Name.ToLower() == "inbox")
                                 {
@@ -425,7 +425,7 @@ namespace GalreNor
         {
             try
             {
-                Aspose.Email.Clients.Imap.ImapFolderInfo tagetFolder = null;
+                Aspose.Email.Clients.Imap.ImapFolderInfo targetFolder = null;
                 foldername = foldername.Replace("/", "/");
                 if (foldername.Length > 2)
                 {
@@ -448,16 +448,16 @@ namespace GalreNor
                 {
                     foldername = imapDefaultFolder + "/" + foldername.Replace('\\', '/');
                 }
-                if (m_log.ExistFolder(foldername))
+                if (imapClient.ExistFolder(foldername))
                 {
-                    tagetFolder = m_log.GetFolderInfo(foldername);
+                    targetFolder = imapClient.GetFolderInfo(foldername);
                 }
                 else
                 {
-                    m_log.CreateFolder(foldername);
-                    tagetFolder = m_log.GetFolderInfo(foldername);
+                    imapClient.CreateFolder(foldername);
+                    targetFolder = imapClient.GetFolderInfo(foldername);
                 }
-                return tagetFolder;
+                return targetFolder;
             }
             catch (System.Exception)
             {
@@ -467,17 +467,17 @@ namespace GalreNor
 
         private Aspose.Email.Clients.Imap.ImapFolderInfo CheckFolderDetail(string foldername, string rootfolder)
         {
-            Aspose.Email.Clients.Imap.ImapFolderInfo tagetFolder = null;
+            Aspose.Email.Clients.Imap.ImapFolderInfo targetFolder = null;
             try
             {
-                tagetFolder = CreateFolderIfNotExists(foldername, rootfolder);
-                if (tagetFolder == null && dCollection != null)
+                targetFolder = CreateFolderIfNotExists(foldername, rootfolder);
+                if (targetFolder == null && imapFolders != null)
                 {
-                    foreach (ImapFolderInfo im in dCollection)
+                    foreach (ImapFolderInfo im in imapFolders)
                     {
                         if (im.Name == "INBOX")
                         {
-                            tagetFolder = im;
+                            targetFolder = im;
                             break;
                         }
                     }
@@ -485,42 +485,42 @@ namespace GalreNor
             }
             catch (System.Exception)
             {
-                if (dCollection != null)
+                if (imapFolders != null)
                 {
-                    foreach (ImapFolderInfo im in dCollection)
+                    foreach (ImapFolderInfo im in imapFolders)
                     {
                         if (im.Name == "INBOX")
                         {
-                            tagetFolder = im;
+                            targetFolder = im;
                             break;
                         }
                     }
                 }
             }
-            return tagetFolder;
+            return targetFolder;
         }
 
         private List<ArchiveFileInfo> GetFolderList(string foldername)
         {
-            List<ArchiveFileInfo> archieveFileInfo = new List<ArchiveFileInfo>();
+            List<ArchiveFileInfo> archiveFiles = new List<ArchiveFileInfo>();
             foreach (OLMFileInfo file in olmfileInfo)
             {
                 if (foldername == file.FolderPath && file.FileName.ToLower().Contains("message_"))
                 {
-                    archieveFileInfo.Add(file.entry);
+                    archiveFiles.Add(file.entry);
                 }
             }
-            return archieveFileInfo;
+            return archiveFiles;
 
         }
 
 
         private void btnStart_Click(object sender, System.EventArgs e)
         {
-            if (string.IsNullOrEmpty(rdImapServer.Text))
+            if (string.IsNullOrEmpty(txtUserName.Text))
             {
                 MessageBox.Show("Username missing!", productTitle);
-                rdImapServer.Focus();
+                txtUserName.Focus();
                 return;
             }
             if (string.IsNullOrEmpty(txtPassword.Text))
@@ -529,26 +529,26 @@ namespace GalreNor
                 txtPassword.Focus();
                 return;
             }
-            if (string.IsNullOrEmpty(txtImapPort.Text))
+            if (string.IsNullOrEmpty(txtImapServer.Text))
             {
                 MessageBox.Show(this,"Imap Server Address missing! \n \nEmail provider's IMAP server, IMAP server for Gmail is imap.gmail.com, IMAP server for Outlook.com is imap-mail.outlook.com.", Application.ProductName, MessageBoxButtons.OK);
+                txtImapServer.Focus();
+                return;
+            }
+            if (string.IsNullOrEmpty(cmbEncryption.Text))
+            {
+                MessageBox.Show("Security method  missing!", productTitle);
+                cmbEncryption.Focus();
+                return;
+            }
+            if (string.IsNullOrEmpty(txtImapPort.Text))
+            {
+                MessageBox.Show("Port missing!", productTitle);
                 txtImapPort.Focus();
                 return;
             }
-            if (string.IsNullOrEmpty(cmbEncyption.Text))
-            {
-                MessageBox.Show("Security method  missing!", productTitle);
-                cmbEncyption.Focus();
-                return;
-            }
-            if (string.IsNullOrEmpty(rdPort.Text))
-            {
-                MessageBox.Show("Port missing!", productTitle);
-                rdPort.Focus();
-                return;
-            }
             label3.Visible = true;
-            SelectPST(rdImapServer.Text, txtPassword.Text, cmbEncyption.Text, txtImapPort.Text, rdPort.Text);
+            ConnectToImap(txtUserName.Text, txtPassword.Text, cmbEncryption.Text, txtImapServer.Text, txtImapPort.Text);
             if (connected == true)
             {
                 label3.Text = "Migration in progress......";
@@ -557,9 +557,9 @@ namespace GalreNor
                 groupBox1.Enabled = true;
                 try
                 {
-                    System.ComponentModel.BackgroundWorker BGW = new System.ComponentModel.BackgroundWorker();
-                    BGW.DoWork += new System.ComponentModel.DoWorkEventHandler(BGW_DoWork);
-                    BGW.RunWorkerAsync();
+                    System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
+                    worker.DoWork += new System.ComponentModel.DoWorkEventHandler(BGW_DoWork);
+                    worker.RunWorkerAsync();
                 }
                 catch (System.Exception)
                 {
@@ -609,39 +609,39 @@ namespace GalreNor
                                 string folderpath = objFOLDER.FolderPath;
                                 try
                                 {
-                                    m_log.SelectFolder(targetFolderInfo.Name);
-                                    m_log.SubscribeFolder(m_log.CurrentFolder.Name);
+                                    imapClient.SelectFolder(targetFolderInfo.Name);
+                                    imapClient.SubscribeFolder(imapClient.CurrentFolder.Name);
                                 }
                                 catch (System.Exception)
                                 {
                                 }
                                 try
                                 {
-                                    List<ArchiveFileInfo> archieveFileInfo = new List<ArchiveFileInfo>();
-                                    archieveFileInfo = GetFolderList(folderpath);
+                                    List<ArchiveFileInfo> archiveFiles = new List<ArchiveFileInfo>();
+                                    archiveFiles = GetFolderList(folderpath);
 
                                     if (this.btnStart.InvokeRequired)
                                     {
                                         this.btnStart.Invoke(new MethodInvoker(delegate
                                         {
-                                            progressBar1.Maximum = archieveFileInfo.Count + 1;
+                                            progressBar1.Maximum = archiveFiles.Count + 1;
                                             lblStatus.Text = "Exporting Folder " + foldername + "...";
                                         }));
                                     }
                                     else
                                     {
-                                        progressBar1.Maximum = archieveFileInfo.Count + 1;
+                                        progressBar1.Maximum = archiveFiles.Count + 1;
                                         lblStatus.Text = "Exporting Folder " + foldername + "...";
                                     }
 
 
-                                    if (archieveFileInfo.Count > 0)
+                                    if (archiveFiles.Count > 0)
                                     {
                                         int folderCounter = 0;
-                                        int TotalCounter = archieveFileInfo.Count;
-                                        foreach (ArchiveFileInfo entries in archieveFileInfo)
+                                        int TotalCounter = archiveFiles.Count;
+                                        foreach (ArchiveFileInfo entries in archiveFiles)
                                         {
-                                            OLMMessageInfo messageInfo = readPST.LoadMessageFromArchive(entries);
+                                            OLMMessageInfo messageInfo = olmReader.LoadMessageFromArchive(entries);
 
                                             if (messageInfo.messagetype == "mail")
                                             {
@@ -651,7 +651,7 @@ namespace GalreNor
                                                 }
                                                 try
                                                 {
-                                                    MapiMessage MapiMsg = readPST.ConvertToMapiMessage(messageInfo);
+                                                    MapiMessage MapiMsg = olmReader.ConvertToMapiMessage(messageInfo);
                                                     if (!MapiMsg.MessageClass.ToLower().Contains("appoint") && !MapiMsg.MessageClass.ToLower().Contains("meeting") && !MapiMsg.MessageClass.ToLower().Contains("activity") && !MapiMsg.MessageClass.ToLower().Contains("report") && !MapiMsg.MessageClass.ToLower().Contains("postitem") && !MapiMsg.MessageClass.ToLower().Contains("contact"))
                                                     {
                                                         Write2StoreRootWithFolderStructure(MapiMsg.MessageClass, MapiMsg);
@@ -743,11 +743,11 @@ namespace GalreNor
         {
             try
             {
-                string msgPath = tempPath + "\\" + GetFormNumber()+".eml";
+                string msgPath = tempPath + "\\" + GetUniqueFileName()+".eml";
                 mapimsg.Save(msgPath, Aspose.Email.SaveOptions.DefaultEml);
                 try
                 {
-                    m_log.AppendMessage(m_log.CurrentFolder.Name, msgPath);
+                    imapClient.AppendMessage(imapClient.CurrentFolder.Name, msgPath);
                 }
                 catch (System.Exception)
                 {
@@ -763,7 +763,7 @@ namespace GalreNor
             }
         }
 
-        public string GetFormNumber()
+        public string GetUniqueFileName()
         {
             byte[] u1 = System.Guid.NewGuid().ToByteArray();
             uint u = System.BitConverter.ToUInt32(u1, 0);

@@ -29,11 +29,11 @@ namespace GalreNor.Tests
                 Ui.OpenOlm(form, olm);
                 Ui.OnForm<GMailMigrator>(m =>
                 {
-                    ((TextBox)Ui.Field(m, "rdImapServer")).Text = user ?? User;
+                    ((TextBox)Ui.Field(m, "txtUserName")).Text = user ?? User;
                     ((TextBox)Ui.Field(m, "txtPassword")).Text = password;
-                    ((TextBox)Ui.Field(m, "txtImapPort")).Text = "127.0.0.1";
-                    ((ComboBox)Ui.Field(m, "cmbEncyption")).SelectedItem = "Nothing";
-                    ((TextBox)Ui.Field(m, "rdPort")).Text = Port;
+                    ((TextBox)Ui.Field(m, "txtImapServer")).Text = "127.0.0.1";
+                    ((ComboBox)Ui.Field(m, "cmbEncryption")).SelectedItem = "Nothing";
+                    ((TextBox)Ui.Field(m, "txtImapPort")).Text = Port;
                     ((Button)Ui.Field(m, "btnStart")).PerformClick();
                     Label label = (Label)Ui.Field(m, "lblStatus");
                     if (completes)
