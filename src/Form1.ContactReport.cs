@@ -14,7 +14,7 @@ namespace GalreNor
 		{
                 ContactInfoData contact = itemData.contactInfoData;
 
-                StringBuilder stringBuilder57 = new StringBuilder();
+                StringBuilder report = new StringBuilder();
                 string columnName = "";
 
                 if (contact != null) {
@@ -26,8 +26,8 @@ namespace GalreNor
                             columnName += "\n";
                             columnName = TextUtils.HtmlEncode(columnName);
 
-                            stringBuilder57.Append(columnName);
-                            stringBuilder57.AppendLine();
+                            report.Append(columnName);
+                            report.AppendLine();
                         }
                     }
                     if (contact.OPFContactCopyDefaultIMAddress != null) {
@@ -37,8 +37,8 @@ namespace GalreNor
                             columnName += "\n";
                             columnName = TextUtils.HtmlEncode(columnName);
 
-                            stringBuilder57.Append(columnName);
-                            stringBuilder57.AppendLine();
+                            report.Append(columnName);
+                            report.AppendLine();
                         }
                     }
                     if (contact.OPFContactCopyEmailAddressList != null) {
@@ -48,8 +48,8 @@ namespace GalreNor
                             columnName += "\n";
                             columnName = TextUtils.HtmlEncode(columnName);
 
-                            stringBuilder57.Append(columnName);
-                            stringBuilder57.AppendLine();
+                            report.Append(columnName);
+                            report.AppendLine();
                         }
                     }
                     if (contact.OPFContactCopyEmailAddressList1 != null) {
@@ -59,8 +59,8 @@ namespace GalreNor
                             columnName += "\n";
                             columnName = TextUtils.HtmlEncode(columnName);
 
-                            stringBuilder57.Append(columnName);
-                            stringBuilder57.AppendLine();
+                            report.Append(columnName);
+                            report.AppendLine();
                         }
                     }
                     if (contact.OPFContactCopyEmailAddressList2 != null) {
@@ -70,8 +70,8 @@ namespace GalreNor
                             columnName += "\n";
                             columnName = TextUtils.HtmlEncode(columnName);
 
-                            stringBuilder57.Append(columnName);
-                            stringBuilder57.AppendLine();
+                            report.Append(columnName);
+                            report.AppendLine();
                         }
                     }
                     if (contact.OPFContactCopyIMAddressList != null) {
@@ -81,8 +81,8 @@ namespace GalreNor
                             columnName += "\n";
                             columnName = TextUtils.HtmlEncode(columnName);
 
-                            stringBuilder57.Append(columnName);
-                            stringBuilder57.AppendLine();
+                            report.Append(columnName);
+                            report.AppendLine();
                         }
                     }
                     if (contact.OPFContactCopyDueDateTime != null) {
@@ -91,8 +91,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyStartDateTime != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyStartDateTime");
@@ -100,8 +100,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyAnniversary != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyAnniversary");
@@ -109,8 +109,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyAssistantPhone != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyAssistantPhone");
@@ -118,8 +118,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyAstrologySign != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyAstrologySign");
@@ -127,8 +127,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBloodType != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBloodType");
@@ -136,8 +136,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessFax != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessFax");
@@ -145,8 +145,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessHomePage != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessHomePage");
@@ -154,8 +154,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessPhone2 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessPhone2");
@@ -163,8 +163,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyAge != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyAge");
@@ -172,8 +172,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBirthday != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBirthday");
@@ -181,8 +181,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessCity != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessCity");
@@ -190,8 +190,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessCompany != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessCompany");
@@ -199,8 +199,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessPhone != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessPhone");
@@ -208,8 +208,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCellPhone != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCellPhone");
@@ -217,8 +217,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessCountry != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessCountry");
@@ -226,8 +226,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessDepartment != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessDepartment");
@@ -235,8 +235,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessOffice != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessOffice");
@@ -244,8 +244,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessState != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessState");
@@ -253,8 +253,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessStreetAddress != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessStreetAddress");
@@ -262,8 +262,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessTitle != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessTitle");
@@ -271,8 +271,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyBusinessZip != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyBusinessZip");
@@ -280,8 +280,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyDisplayName != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyDisplayName");
@@ -289,8 +289,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyFirstName != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyFirstName");
@@ -298,8 +298,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyLastName != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyLastName");
@@ -307,8 +307,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyModDate != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyModDate");
@@ -316,8 +316,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyNotes != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyNotes");
@@ -325,8 +325,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyNotesPlain != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyNotesPlain");
@@ -334,8 +334,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactGetFlagStatus != null) {
                         columnName = DataMigrationApp.Resource("OPFContactGetFlagStatus");
@@ -343,8 +343,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactType != null) {
                         columnName = DataMigrationApp.Resource("OPFContactType");
@@ -352,8 +352,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyHomeCity != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyHomeCity");
@@ -361,8 +361,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyHomeCountry != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyHomeCountry");
@@ -370,8 +370,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyHomeState != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyHomeState");
@@ -379,8 +379,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyHomeStreetAddress != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyHomeStreetAddress");
@@ -388,8 +388,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyHomeZip != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyHomeZip");
@@ -397,8 +397,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyChildren != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyChildren");
@@ -406,8 +406,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustom1Data != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustom1Data");
@@ -415,8 +415,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustom2Data != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustom2Data");
@@ -424,8 +424,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustom3Data != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustom3Data");
@@ -433,8 +433,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustom4Data != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustom4Data");
@@ -442,8 +442,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustom5Data != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustom5Data");
@@ -451,8 +451,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustomDate1 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustomDate1");
@@ -460,8 +460,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustomDate2 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustomDate2");
@@ -469,8 +469,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustomDate3 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustomDate3");
@@ -478,8 +478,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustomPhone1 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustomPhone1");
@@ -487,8 +487,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustomPhone2 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustomPhone2");
@@ -496,8 +496,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustomPhone3 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustomPhone3");
@@ -505,8 +505,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyCustomPhone4 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyCustomPhone4");
@@ -514,8 +514,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyFuriganaChildrensNames != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyFuriganaChildrensNames");
@@ -523,8 +523,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyHomeFax != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyHomeFax");
@@ -532,8 +532,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyHomePhone != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyHomePhone");
@@ -541,8 +541,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyHomePhone2 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyHomePhone2");
@@ -550,8 +550,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyHomeWebPage != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyHomeWebPage");
@@ -559,8 +559,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyInterests != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyInterests");
@@ -568,8 +568,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyMiddleName != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyMiddleName");
@@ -577,8 +577,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyNickName != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyNickName");
@@ -586,8 +586,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyOtherCity != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyOtherCity");
@@ -595,8 +595,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyOtherCountry != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyOtherCountry");
@@ -604,8 +604,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyOtherFax != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyOtherFax");
@@ -613,8 +613,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyOtherPhone != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyOtherPhone");
@@ -622,8 +622,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyOtherState != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyOtherState");
@@ -631,8 +631,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyOtherStreetAddress != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyOtherStreetAddress");
@@ -640,8 +640,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyOtherZip != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyOtherZip");
@@ -649,8 +649,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyPager != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyPager");
@@ -658,8 +658,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyRadioPhone != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyRadioPhone");
@@ -667,8 +667,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopySetNameSuffix != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopySetNameSuffix");
@@ -676,8 +676,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopySpousesName != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopySpousesName");
@@ -685,8 +685,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCopyTitle != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCopyTitle");
@@ -694,8 +694,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCustomData5 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCustomData5");
@@ -703,8 +703,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCustomData6 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCustomData6");
@@ -712,8 +712,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCustomData7 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCustomData7");
@@ -721,8 +721,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactCustomData8 != null) {
                         columnName = DataMigrationApp.Resource("OPFContactCustomData8");
@@ -730,8 +730,8 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
                     if (contact.OPFContactMainPhone != null) {
                         columnName = DataMigrationApp.Resource("OPFContactMainPhone");
@@ -739,14 +739,14 @@ namespace GalreNor
                         columnName += "\n";
                         columnName = TextUtils.HtmlEncode(columnName);
 
-                        stringBuilder57.Append(columnName);
-                        stringBuilder57.AppendLine();
+                        report.Append(columnName);
+                        report.AppendLine();
                     }
 
                     string tempHtmlFile = ExtractFolder + "\\contact.html";
                     StreamWriter htmlFile = new StreamWriter(tempHtmlFile);
 
-                    string htmlString = stringBuilder57.ToString();
+                    string htmlString = report.ToString();
                     htmlFile.Write(htmlString);
                     htmlFile.Close();
                     if (File.Exists(tempHtmlFile)) {

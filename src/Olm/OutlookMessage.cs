@@ -14,18 +14,18 @@ namespace Olm
 {
     internal class OlmExtractor
     {
-        string filename;
+        string baseDirectory;
         SevenZipExtractor extractor;
         List<OLMFolderInfo> folderslist;
         List<OLMFileInfo> filelist;
-        public void SetBaseDirectory(string filename)
+        public void SetBaseDirectory(string baseDirectory)
         {
-            this.filename = filename;
+            this.baseDirectory = baseDirectory;
         }
 
         public string GetBaseDirectory()
         {
-            return this.filename;
+            return this.baseDirectory;
         }
 
         public void SetArchiveExtractor(SevenZipExtractor extractor)
@@ -127,8 +127,8 @@ namespace Olm
                         try
                         {
                             byte[] arrData = Encoding.ASCII.GetBytes(calendarInfo.OPFCalendarEventGetStartTimeZoneICSData);
-                            MemoryStream strmOnj = new MemoryStream(arrData);
-                            Appointment appointment = Appointment.Load(strmOnj);
+                            MemoryStream icsStream = new MemoryStream(arrData);
+                            Appointment appointment = Appointment.Load(icsStream);
                             MailMessage msg = new MailMessage();
                             msg.AddAlternateView(appointment.RequestApointment());
                             Aspose.Email.Mapi.MapiMessage mapiMsg = Aspose.Email.Mapi.MapiMessage.FromMailMessage(msg);
@@ -638,7 +638,7 @@ namespace Olm
                     {
                         string _name = "";
                         string _md5 = "";
-                        string _14md5path = "";
+                        string attachmentPath = "";
                         foreach (NodeAttibute attribute in att.Attachment)
                         {
                             if (attribute.Name.ToLower().ToString() == "attachname")
@@ -650,11 +650,11 @@ namespace Olm
                                 _md5 = RemoveHTMLTags(attribute.Value.ToString());
                             }
                         }
-                        _14md5path = FindExtractedAttachment(_name, _md5, GetFileInfos());
-                        if (System.IO.File.Exists(_14md5path) == true)
+                        attachmentPath = FindExtractedAttachment(_name, _md5, GetFileInfos());
+                        if (System.IO.File.Exists(attachmentPath) == true)
                         {
                             string _newfilepath = GetBaseDirectory() + "\\" + Path.GetFileName(_name);
-                            _newfilepath = CopyFileContents(_14md5path, _newfilepath);
+                            _newfilepath = CopyFileContents(attachmentPath, _newfilepath);
                             if (System.IO.File.Exists(_newfilepath) == true)
                             {
                                 msg.Attachments.Add(new Aspose.Email.Attachment(_newfilepath, _name));
@@ -708,23 +708,23 @@ namespace Olm
                 {
                     try
                     {
-                        byte[] buffer2 = new byte[SourceStream.Length];
+                        byte[] buffer = new byte[SourceStream.Length];
                         int totalBytes = (int)SourceStream.Length;
                         int bytesRead = 0;
                         while (totalBytes > 0)
                         {
                             
-                            int n = SourceStream.Read(buffer2, bytesRead, totalBytes);
+                            int n = SourceStream.Read(buffer, bytesRead, totalBytes);
                             if (n == 0)
                                 break;
                             bytesRead += n;
                             totalBytes -= n;
                         }
-                        totalBytes = buffer2.Length;
+                        totalBytes = buffer.Length;
                         using (FileStream DestinationStream = new FileStream(to, FileMode.Create,
                           FileAccess.Write))
                         {
-                            DestinationStream.Write(buffer2, 0, totalBytes);
+                            DestinationStream.Write(buffer, 0, totalBytes);
                         }
                     }
                     catch { }
@@ -735,7 +735,7 @@ namespace Olm
         }
 
         
-        public string FindExtractedAttachment(string md2filename, string md5value, List<OLMFileInfo> filelist)
+        public string FindExtractedAttachment(string attachmentName, string md5value, List<OLMFileInfo> filelist)
         {
             string _fullfilepath = GetBaseDirectory();
             try
