@@ -441,7 +441,7 @@ namespace GalreNor
             }
 
             Shell32.SHGetFileInfo(name,
-                128,
+                (uint)FileAttributes.Normal,
                 ref shfi,
                 (uint)System.Runtime.InteropServices.Marshal.SizeOf(shfi),
                 flags);

@@ -746,8 +746,7 @@ namespace GalreNor
                     string tempHtmlFile = ExtractFolder + "\\contact.html";
                     StreamWriter htmlFile = new StreamWriter(tempHtmlFile);
 
-                    string htmlString = report.ToString();
-                    htmlFile.Write(htmlString);
+                    htmlFile.Write(report.ToString());
                     htmlFile.Close();
                     if (File.Exists(tempHtmlFile)) {
                         BodyBrowser.Url = new Uri(tempHtmlFile);

@@ -51,8 +51,7 @@ namespace GalreNor
            }
 
            // Get the file list
-           var fileList = new List<ArchiveFileInfo>();
-           fileList = GetArchiveFiles(SelectedFolderPath);
+           var fileList = GetArchiveFiles(SelectedFolderPath);
 
            // Set base directory
            olmReader.SetBaseDirectory(ExtractFolder);
@@ -422,7 +421,7 @@ namespace GalreNor
            }
            catch (Exception ex)
            {
-               MessageBox.Show(ex.Message.ToString());
+               MessageBox.Show(ex.Message);
            }
        }
 
@@ -455,13 +454,13 @@ namespace GalreNor
                                string attSize = string.Empty;
                                foreach (var item in attachElement.Attachment)
                                {
-                                   if (item.Name.ToLower().ToString() == "filename")
+                                   if (item.Name.ToLower() == "filename")
                                    {
-                                       fileName = item.Value.ToString();
+                                       fileName = item.Value;
                                    }
-                                   else if (item.Name.ToLower().ToString() == "size")
+                                   else if (item.Name.ToLower() == "size")
                                    {
-                                       attSize = olmReader.RemoveHTMLTags(item.Value.ToString());
+                                       attSize = olmReader.RemoveHTMLTags(item.Value);
                                    }
                                }
 
@@ -500,17 +499,13 @@ namespace GalreNor
                }
                string filePath;
                StreamWriter sw;
-               string resHTML;
-               string resRichText;
-               string req;
                if (obj.MessageInfo.HasHTML == "Yes")
                {
                    // Set path
                    filePath = ExtractFolder + "\\test.html";
                    sw = new StreamWriter(filePath, false, System.Text.Encoding.UTF8);
                    // Write reducted html content
-                   resHTML = olmReader.RemoveHTMLTags(obj.MessageInfo.HTMLBody);
-                   sw.Write(resHTML);
+                   sw.Write(olmReader.RemoveHTMLTags(obj.MessageInfo.HTMLBody));
                    sw.Close();
 
                    // If file exist, then only redirect web browser
@@ -526,11 +521,8 @@ namespace GalreNor
                    // Text Content
                    sw = new StreamWriter(filePath);
 
-                   // Redact the text body to remove special characters
-                   resRichText = olmReader.RemoveHTMLTags(obj.MessageInfo.TextBody);
-
-                   // Write to file
-                   sw.Write(resRichText);
+                   // Redact the text body to remove special characters and write it to file
+                   sw.Write(olmReader.RemoveHTMLTags(obj.MessageInfo.TextBody));
                    sw.Close();
 
                    // If file exist, then only redirect web browser
@@ -547,8 +539,7 @@ namespace GalreNor
 
                    // Text Content
                    sw = new StreamWriter(filePath);
-                   req = olmReader.RemoveHTMLTags(obj.MessageInfo.TextBody);
-                   sw.Write(req);
+                   sw.Write(olmReader.RemoveHTMLTags(obj.MessageInfo.TextBody));
                    sw.Close();
                    if (File.Exists(filePath))
                    {
@@ -628,8 +619,7 @@ namespace GalreNor
                }
                string filePath = ExtractFolder + "\\test.html";
                StreamWriter sw = new StreamWriter(filePath);
-               string req = str.ToString();
-               sw.Write(req);
+               sw.Write(str.ToString());
                sw.Close();
                if (System.IO.File.Exists(filePath))
                {

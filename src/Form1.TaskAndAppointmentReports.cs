@@ -125,8 +125,7 @@ namespace GalreNor
                 // show the data in the preview mode
                 string path = ExtractFolder + "\\TempPreviewData.html";
                 StreamWriter sw = new StreamWriter(path);
-                string htmldatastr = htmldata.ToString();
-                sw.Write(htmldatastr);
+                sw.Write(htmldata.ToString());
                 sw.Close();
 
                 if (File.Exists(path))
@@ -333,8 +332,7 @@ namespace GalreNor
                 // show the data in the preview mode
                 string path = ExtractFolder + "\\TempPreviewData.html";
                 StreamWriter sw = new StreamWriter(path);
-                string htmldatastr = htmldata.ToString();
-                sw.Write(htmldatastr);
+                sw.Write(htmldata.ToString());
                 sw.Close();
 
                 if (File.Exists(path))

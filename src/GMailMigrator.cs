@@ -617,8 +617,7 @@ namespace GalreNor
                                 }
                                 try
                                 {
-                                    List<ArchiveFileInfo> archiveFiles = new List<ArchiveFileInfo>();
-                                    archiveFiles = GetFolderList(folderpath);
+                                    List<ArchiveFileInfo> archiveFiles = GetFolderList(folderpath);
 
                                     if (this.btnStart.InvokeRequired)
                                     {
@@ -664,13 +663,13 @@ namespace GalreNor
                                                             progressBar1.Value = folderCounter;
                                                             if (MapiMsg.Subject != null)
                                                             {
-                                                                lblStatus.Text = "Exporting " + folderCounter + "/" + TotalCounter + "   " + MapiMsg.Subject.ToString() + "...";
+                                                                lblStatus.Text = "Exporting " + folderCounter + "/" + TotalCounter + "   " + MapiMsg.Subject + "...";
                                                             }
                                                         }));
                                                     }
                                                     else if (MapiMsg.Subject != null)
                                                     {
-                                                        lblStatus.Text = "Exporting " + folderCounter + "/" + TotalCounter + "   " + MapiMsg.Subject.ToString() + "...";
+                                                        lblStatus.Text = "Exporting " + folderCounter + "/" + TotalCounter + "   " + MapiMsg.Subject + "...";
                                                     }
                                                 }
                                                 catch

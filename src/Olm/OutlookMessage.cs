@@ -641,13 +641,13 @@ namespace Olm
                         string attachmentPath = "";
                         foreach (NodeAttibute attribute in att.Attachment)
                         {
-                            if (attribute.Name.ToLower().ToString() == "attachname")
+                            if (attribute.Name.ToLower() == "attachname")
                             {
-                                _name = attribute.Value.ToString();
+                                _name = attribute.Value;
                             }
-                            else if (attribute.Name.ToLower().ToString() == "md5")
+                            else if (attribute.Name.ToLower() == "md5")
                             {
-                                _md5 = RemoveHTMLTags(attribute.Value.ToString());
+                                _md5 = RemoveHTMLTags(attribute.Value);
                             }
                         }
                         attachmentPath = FindExtractedAttachment(_name, _md5, GetFileInfos());
@@ -2401,8 +2401,7 @@ namespace Olm
             }
             try
             {
-                int[] toextract = _intlist.ToArray();
-                extractor.ExtractFiles(destFilePath, toextract);
+                extractor.ExtractFiles(destFilePath, _intlist.ToArray());
             }
             catch { }
         }
@@ -2454,13 +2453,13 @@ namespace Olm
                         string md5path = "";
                         foreach (NodeAttibute attribute in att.Attachment)
                         {
-                            if (attribute.Name.ToLower().ToString() == "attachname")
+                            if (attribute.Name.ToLower() == "attachname")
                             {
-                                name = attribute.Value.ToString();
+                                name = attribute.Value;
                             }
-                            else if (attribute.Name.ToLower().ToString() == "md5")
+                            else if (attribute.Name.ToLower() == "md5")
                             {
-                                md = RemoveHTMLTags(attribute.Value.ToString());
+                                md = RemoveHTMLTags(attribute.Value);
                             }
                         }
                         md5path = FindExtractedAttachment(name, md, GetFileInfos());
@@ -2527,13 +2526,13 @@ namespace Olm
                         string md5path = "";
                         foreach (NodeAttibute attribute in att.Attachment)
                         {
-                            if (attribute.Name.ToLower().ToString() == "attachname")
+                            if (attribute.Name.ToLower() == "attachname")
                             {
-                                name = attribute.Value.ToString();
+                                name = attribute.Value;
                             }
-                            else if (attribute.Name.ToLower().ToString() == "md5")
+                            else if (attribute.Name.ToLower() == "md5")
                             {
-                                md = RemoveHTMLTags(attribute.Value.ToString());
+                                md = RemoveHTMLTags(attribute.Value);
                             }
                         }
                         md5path = FindExtractedAttachment(name, md, GetFileInfos());

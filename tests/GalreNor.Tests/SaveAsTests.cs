@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GalreNor.Tests
 {
-    /// <summary>File ▸ "Save As VartikaOLM": the checked folders' mails saved as .eml files (issue 6).</summary>
+    /// <summary>File ▸ "Save As VartikaOLM": the checked folders' mails saved as .eml files.</summary>
     public class SaveAsTests
     {
         /// <summary>Opens the dialog from the File menu, types the destination, clicks Start, waits for the end; returns the status text.</summary>
