@@ -56,35 +56,35 @@ namespace GalreNor
             MessageList.ClearObjects();
         }
 
-        void SetHeadersLocaleOne()
+        void SetHeadersEnglish()
         {
             FromColumn.Text = product.olm_grid_header_from_eng;
             SubjectColumn.Text = product.olm_grid_header_to_eng;
             DateColumn.Text = product.olm_grid_header_date_eng;
         }
 
-        void SetHeadersLocaleTwo()
+        void SetHeadersFrench()
         {
             FromColumn.Text = product.olm_grid_header_from_fr;
             SubjectColumn.Text = product.olm_grid_header_to_fr;
             DateColumn.Text = product.olm_grid_header_date_fr;
         }
 
-        void SetHeadersLocaleThree()
+        void SetHeadersGerman()
         {
             FromColumn.Text = product.olm_grid_header_from_ge;
             SubjectColumn.Text = product.olm_grid_header_to_ge;
             DateColumn.Text = product.olm_grid_header_date_eng;
         }
 
-        void SetHeadersLocaleFour()
+        void SetHeadersItalian()
         {
             FromColumn.Text = product.olm_grid_header_from_it;
             SubjectColumn.Text = product.olm_grid_header_to_it;
             DateColumn.Text = product.olm_grid_header_date_eng;
         }
 
-        void SetHeadersLocaleFive()
+        void SetHeadersSpanish()
         {
             FromColumn.Text = product.olm_grid_header_from_sp;
             SubjectColumn.Text = product.olm_grid_header_to_sp;

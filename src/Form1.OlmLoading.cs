@@ -155,70 +155,70 @@ namespace GalreNor
                 AddFolderNodes(RootNode, FolderPath, '\\', info);
             }
         }
-        private int GetNodeIconIndex(string funm, string path)
+        private int GetNodeIconIndex(string folderName, string path)
         {
             int idx = 0;
-            if (funm == "Mail1" || funm == "3I_Mail2")
+            if (folderName == "Mail1" || folderName == "3I_Mail2")
             {
                 idx = 5;
             }
-            else if (funm == "Contacts" || funm == "6KContacts")
+            else if (folderName == "Contacts" || folderName == "6KContacts")
             {
                 idx = 12;
             }
-            else if (funm == "DeletedItems")
+            else if (folderName == "DeletedItems")
             {
                 idx = 3;
             }
-            else if (funm == "Drafts")
+            else if (folderName == "Drafts")
             {
                 idx = 8;
             }
-            else if (funm == "Inbox")
+            else if (folderName == "Inbox")
             {
                 idx = 2;
             }
-            else if (funm == "Notes")
+            else if (folderName == "Notes")
             {
                 idx = 10;
             }
-            else if (funm == "Outbox")
+            else if (folderName == "Outbox")
             {
                 idx = 6;
             }
-            else if (funm == "SentItems" || funm == "Rg8ASent_Items" || path.Contains("\\" + "Mail" + "\\") || path.Contains(@"\Mail\Sent_Items"))
+            else if (folderName == "SentItems" || folderName == "Rg8ASent_Items" || path.Contains("\\" + "Mail" + "\\") || path.Contains(@"\Mail\Sent_Items"))
             {
                 idx = 4;
             }
-            else if (funm == "Tasks" || path.Contains(@"\Tasks") || path.Contains(@"\Tasks"))
+            else if (folderName == "Tasks" || path.Contains(@"\Tasks") || path.Contains(@"\Tasks"))
             {
                 idx = 3;
             }
-            else if (funm == "Calendar" || path.Contains(@"\Appointments") || path.Contains(@"\Appointments"))
+            else if (folderName == "Calendar" || path.Contains(@"\Appointments") || path.Contains(@"\Appointments"))
             {
                 idx = 9;
             }
-            else if (funm == "Conversation Actions" || path.Contains(@"\ZCSuggested Contacts\Version 1.0") || path.Contains(@"\ZCOnversation Actions\Version 1.0"))
+            else if (folderName == "Conversation Actions" || path.Contains(@"\ZCSuggested Contacts\Version 1.0") || path.Contains(@"\ZCOnversation Actions\Version 1.0"))
             {
                 idx = 7;
             }
-            else if (funm == "Wastebasket")
+            else if (folderName == "Wastebasket")
             {
                 idx = 0;
             }
-            else if (funm == "Search Folders" || funm == "Corrupt Items" || funm == @"\Search Folders" || path.Contains(@"\Search Folders") || path.Contains(@"\Corrupt Items"))
+            else if (folderName == "Search Folders" || folderName == "Corrupt Items" || folderName == @"\Search Folders" || path.Contains(@"\Search Folders") || path.Contains(@"\Corrupt Items"))
             {
                 idx = 13;
             }
-            else if (funm == "Sync Issues")
+            else if (folderName == "Sync Issues")
             {
                 idx = 0;
             }
-            else if(funm== "Account data")
+            else if(folderName== "Account data")
             {
                 idx = 0;
             }
-            else if(funm== "Outlook Data" )
+            else if(folderName== "Outlook Data" )
             {
                 idx = 0;
             }

@@ -157,7 +157,7 @@ namespace GalreNor
 
         #region Event
 
-        private void Form1_Load(object o, EventArgs @as)
+        private void Form1_Load(object o, EventArgs e)
         {
             folderTree.Invoke(new MethodInvoker(BindTreeImages));
             try

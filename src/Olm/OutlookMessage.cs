@@ -469,7 +469,7 @@ namespace Olm
 
         }
 
-        private string convertToMsg(string filepath, List<OLMEmailAddress> from, List<OLMEmailAddress> to, List<OLMEmailAddress> BCC, List<OLMEmailAddress> CC, string SendOn, string subject)
+        private string convertToEml(string filepath, List<OLMEmailAddress> from, List<OLMEmailAddress> to, List<OLMEmailAddress> BCC, List<OLMEmailAddress> CC, string SendOn, string subject)
         {
 
             try
@@ -624,7 +624,7 @@ namespace Olm
         {
             MapiMessage mapiMessage = new MapiMessage();
             string _filepath = GetBaseDirectory() + "\\outputmsg.eml";
-            convertToMsg(_filepath, messageInfo.MessageInfo.FromEmailAddress, messageInfo.MessageInfo.ToEmailAddress, messageInfo.MessageInfo.BCCEmailAddress, messageInfo.MessageInfo.CcEmailAddress, messageInfo.MessageInfo.ReceivedTime, messageInfo.MessageInfo.Subject);
+            convertToEml(_filepath, messageInfo.MessageInfo.FromEmailAddress, messageInfo.MessageInfo.ToEmailAddress, messageInfo.MessageInfo.BCCEmailAddress, messageInfo.MessageInfo.CcEmailAddress, messageInfo.MessageInfo.ReceivedTime, messageInfo.MessageInfo.Subject);
             Aspose.Email.MailMessage msg = Aspose.Email.MailMessage.Load(_filepath);
             string _filepathAttachments = GetBaseDirectory() + "\\Attachments";
             DeleteDirectoryTree(_filepathAttachments, true);
