@@ -2450,7 +2450,6 @@ namespace Olm
                     {
                         string name = "";
                         string md = "";
-                        string md5path = "";
                         foreach (NodeAttibute attribute in att.Attachment)
                         {
                             if (attribute.Name.ToLower() == "attachname")
@@ -2462,8 +2461,7 @@ namespace Olm
                                 md = RemoveHTMLTags(attribute.Value);
                             }
                         }
-                        md5path = FindExtractedAttachment(name, md, GetFileInfos());
-                        att.FullPath = md5path;
+                        att.FullPath = FindExtractedAttachment(name, md, GetFileInfos());
                         att.attachmentName = name;
                     }
                     catch (Exception exp)
@@ -2523,7 +2521,6 @@ namespace Olm
                     {
                         string name = "";
                         string md = "";
-                        string md5path = "";
                         foreach (NodeAttibute attribute in att.Attachment)
                         {
                             if (attribute.Name.ToLower() == "attachname")
@@ -2535,8 +2532,7 @@ namespace Olm
                                 md = RemoveHTMLTags(attribute.Value);
                             }
                         }
-                        md5path = FindExtractedAttachment(name, md, GetFileInfos());
-                        att.FullPath = md5path;
+                        att.FullPath = FindExtractedAttachment(name, md, GetFileInfos());
                         att.attachmentName = name;
                     }
                     catch (Exception exp)
@@ -2577,9 +2573,7 @@ namespace Olm
                             messageInfo.messagetype = "Contacts";
                             if (item.HasElements)
                             {
-                                ContactInfoData ci = new ContactInfoData();
-                                ci = ParseContactInfo(item);
-                                _cilist.Add(ci);
+                                _cilist.Add(ParseContactInfo(item));
                             }
                             break;
                         }
@@ -2588,9 +2582,7 @@ namespace Olm
                             messageInfo.messagetype = "Calendar";
                             if (item.HasElements)
                             {
-                                AppointmentInfoData ai = new AppointmentInfoData();
-                                ai = ParseAppointmentInfo(item);
-                                _ailist.Add(ai);
+                                _ailist.Add(ParseAppointmentInfo(item));
                             }
                             break;
                         }
@@ -2599,9 +2591,7 @@ namespace Olm
                             messageInfo.messagetype = "Tasks";
                             if (item.HasElements)
                             {
-                                TaskInfoData ti = new TaskInfoData();
-                                ti = ParseTaskInfo(item);
-                                _tilist.Add(ti);
+                                _tilist.Add(ParseTaskInfo(item));
                             }
                             break;
                         }
@@ -2610,9 +2600,7 @@ namespace Olm
                             messageInfo.messagetype = "Notes";
                             if (item.HasElements)
                             {
-                                NoteInfoData ni = new NoteInfoData();
-                                ni = ParseNoteInfo(item);
-                                _nilist.Add(ni);
+                                _nilist.Add(ParseNoteInfo(item));
                             }
                             break;
                         }
