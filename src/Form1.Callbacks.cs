@@ -14,7 +14,7 @@ namespace GalreNor
 
         void BindTreeImages()
         {
-            folderTree.ImageList = headerImages;
+            folderTree.ImageList = folderTreeImages;
         }
 
         internal void UpdateActivationState()

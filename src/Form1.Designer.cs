@@ -31,7 +31,7 @@ namespace GalreNor
             this.ToolbarSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.exitButton = new System.Windows.Forms.ToolStripButton();
             this.folderTree = new System.Windows.Forms.TreeView();
-            this.headerImages = new System.Windows.Forms.ImageList(this.components);
+            this.folderTreeImages = new System.Windows.Forms.ImageList(this.components);
             this.MessageList = new Vartika.FastObjectListView();
             this.serialColumn = new Vartika.OLVColumn();
             this.attachmentColumn = new Vartika.OLVColumn();
@@ -39,7 +39,7 @@ namespace GalreNor
             this.FromColumn = new Vartika.OLVColumn();
             this.SubjectColumn = new Vartika.OLVColumn();
             this.DateColumn = new Vartika.OLVColumn();
-            this.stateImages = new System.Windows.Forms.ImageList(this.components);
+            this.itemImages = new System.Windows.Forms.ImageList(this.components);
             this.CcLabel = new System.Windows.Forms.Label();
             this.ccCaption = new System.Windows.Forms.Label();
             this.ToLabel = new System.Windows.Forms.Label();
@@ -302,7 +302,7 @@ namespace GalreNor
             this.folderTree.HideSelection = false;
             this.folderTree.HotTracking = true;
             this.folderTree.ImageIndex = 0;
-            this.folderTree.ImageList = this.headerImages;
+            this.folderTree.ImageList = this.folderTreeImages;
             this.folderTree.Location = new System.Drawing.Point(0, 0);
             this.folderTree.Name = "treeView1";
             this.folderTree.SelectedImageIndex = 0;
@@ -313,23 +313,23 @@ namespace GalreNor
             // 
             // treeviewimages
             // 
-            this.headerImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("treeviewimages.ImageStream")));
-            this.headerImages.TransparentColor = System.Drawing.Color.Transparent;
-            this.headerImages.Images.SetKeyName(0, "tree_account.ico");
-            this.headerImages.Images.SetKeyName(1, "inbox.ico");
-            this.headerImages.Images.SetKeyName(2, "calendar.ico");
-            this.headerImages.Images.SetKeyName(3, "contact.ico");
-            this.headerImages.Images.SetKeyName(4, "tasks.ico");
-            this.headerImages.Images.SetKeyName(5, "note.ico");
-            this.headerImages.Images.SetKeyName(6, "journal.ico");
-            this.headerImages.Images.SetKeyName(7, "delitems.ico");
-            this.headerImages.Images.SetKeyName(8, "junk.ico");
-            this.headerImages.Images.SetKeyName(9, "msgsent.ico");
-            this.headerImages.Images.SetKeyName(10, "archive_icon.ico");
-            this.headerImages.Images.SetKeyName(11, "testrun1.ico");
-            this.headerImages.Images.SetKeyName(12, "fold.ico");
-            this.headerImages.Images.SetKeyName(13, "SKYPE.ico");
-            this.headerImages.Images.SetKeyName(14, "documentssss.ico");
+            this.folderTreeImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("treeviewimages.ImageStream")));
+            this.folderTreeImages.TransparentColor = System.Drawing.Color.Transparent;
+            this.folderTreeImages.Images.SetKeyName(0, "tree_account.ico");
+            this.folderTreeImages.Images.SetKeyName(1, "inbox.ico");
+            this.folderTreeImages.Images.SetKeyName(2, "calendar.ico");
+            this.folderTreeImages.Images.SetKeyName(3, "contact.ico");
+            this.folderTreeImages.Images.SetKeyName(4, "tasks.ico");
+            this.folderTreeImages.Images.SetKeyName(5, "note.ico");
+            this.folderTreeImages.Images.SetKeyName(6, "journal.ico");
+            this.folderTreeImages.Images.SetKeyName(7, "delitems.ico");
+            this.folderTreeImages.Images.SetKeyName(8, "junk.ico");
+            this.folderTreeImages.Images.SetKeyName(9, "msgsent.ico");
+            this.folderTreeImages.Images.SetKeyName(10, "archive_icon.ico");
+            this.folderTreeImages.Images.SetKeyName(11, "testrun1.ico");
+            this.folderTreeImages.Images.SetKeyName(12, "fold.ico");
+            this.folderTreeImages.Images.SetKeyName(13, "SKYPE.ico");
+            this.folderTreeImages.Images.SetKeyName(14, "documentssss.ico");
             // 
             // objListView1
             // 
@@ -356,12 +356,12 @@ namespace GalreNor
             this.MessageList.GridLines = true;
             this.MessageList.HighlightBackgroundColor = System.Drawing.Color.Empty;
             this.MessageList.HighlightForegroundColor = System.Drawing.Color.Empty;
-            this.MessageList.LargeImageList = this.stateImages;
+            this.MessageList.LargeImageList = this.itemImages;
             this.MessageList.Location = new System.Drawing.Point(0, 75);
             this.MessageList.Name = "objListView1";
             this.MessageList.ShowGroups = false;
             this.MessageList.Size = new System.Drawing.Size(663, 156);
-            this.MessageList.SmallImageList = this.stateImages;
+            this.MessageList.SmallImageList = this.itemImages;
             this.MessageList.TabIndex = 0;
             this.MessageList.UseCompatibleStateImageBehavior = false;
             this.MessageList.View = System.Windows.Forms.View.Details;
@@ -404,16 +404,16 @@ namespace GalreNor
             // 
             // filesImgList
             // 
-            this.stateImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("filesImgList.ImageStream")));
-            this.stateImages.TransparentColor = System.Drawing.Color.Transparent;
-            this.stateImages.Images.SetKeyName(0, "filedarkblue.ico");
-            this.stateImages.Images.SetKeyName(1, "po.ico");
-            this.stateImages.Images.SetKeyName(2, "paperclip.ico");
-            this.stateImages.Images.SetKeyName(3, "column_sorted.ico");
-            this.stateImages.Images.SetKeyName(4, "calendar.ico");
-            this.stateImages.Images.SetKeyName(5, "maillight.ico");
-            this.stateImages.Images.SetKeyName(6, "mailread.ico");
-            this.stateImages.Images.SetKeyName(7, Resources2.StringLookup.GetString(10586));
+            this.itemImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("filesImgList.ImageStream")));
+            this.itemImages.TransparentColor = System.Drawing.Color.Transparent;
+            this.itemImages.Images.SetKeyName(0, "filedarkblue.ico");
+            this.itemImages.Images.SetKeyName(1, "po.ico");
+            this.itemImages.Images.SetKeyName(2, "paperclip.ico");
+            this.itemImages.Images.SetKeyName(3, "column_sorted.ico");
+            this.itemImages.Images.SetKeyName(4, "calendar.ico");
+            this.itemImages.Images.SetKeyName(5, "maillight.ico");
+            this.itemImages.Images.SetKeyName(6, "mailread.ico");
+            this.itemImages.Images.SetKeyName(7, Resources2.StringLookup.GetString(10586));
             // 
             // label12
             // 

@@ -92,14 +92,14 @@ namespace GalreNor
         private StatusStrip statusBar;
         private Label fromCaption;
         private FastObjectListView MessageList;
-        private ImageList headerImages;
+        private ImageList folderTreeImages;
         private OLVColumn serialColumn;
         private OLVColumn attachmentColumn;
         private OLVColumn typeColumn;
         private OLVColumn FromColumn;
         private OLVColumn SubjectColumn;
         private OLVColumn DateColumn;
-        private ImageList stateImages;
+        private ImageList itemImages;
         private PictureBox logoBox;
         private SplitContainer mainSplitter;
         private SplitContainer treeSplitter;
