@@ -33,7 +33,7 @@ namespace GalreNor
         private Label lblStatus;
         private ProgressBar progressBar1;
         private Button btnCancel;
-        private BackgroundWorker BGW;
+        private BackgroundWorker worker;
 
         public OLMExportOptions()
         {
@@ -56,10 +56,10 @@ namespace GalreNor
             btnCancel = new Button { Name = "btnCancel", Text = "Cancel", BackColor = Color.Gray, ForeColor = Color.White, FlatStyle = FlatStyle.Flat, Location = new Point(301, 86), Size = new Size(119, 37) };
             groupBox1.Controls.AddRange(new Control[] { lblStatus, progressBar1, btnCancel });
 
-            BGW = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
-            BGW.DoWork += BGW_DoWork;
-            BGW.ProgressChanged += BGW_ProgressChanged;
-            BGW.RunWorkerCompleted += BGW_RunWorkerCompleted;
+            worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+            worker.DoWork += BGW_DoWork;
+            worker.ProgressChanged += BGW_ProgressChanged;
+            worker.RunWorkerCompleted += BGW_RunWorkerCompleted;
             btnBrowse.Click += btnBrowse_Click;
             btnStart.Click += btnStart_Click;
             btnCancel.Click += btnCancel_Click;
@@ -96,7 +96,7 @@ namespace GalreNor
                 txtDestination.Focus();
                 return;
             }
-            if (BGW.IsBusy)
+            if (worker.IsBusy)
             {
                 return;
             }
@@ -111,7 +111,7 @@ namespace GalreNor
             }
             groupBox2.Enabled = false;
             lblStatus.Text = "Saving in progress......";
-            BGW.RunWorkerAsync(new object[] { txtDestination.Text.Trim(), checkedFolders });
+            worker.RunWorkerAsync(new object[] { txtDestination.Text.Trim(), checkedFolders });
         }
 
         // save the mails of the checked folders, one .eml file a mail
@@ -128,26 +128,26 @@ namespace GalreNor
 
             foreach (OLMFolderInfo objFOLDER in checkedFolders)
             {
-                List<SevenZip.ArchiveFileInfo> archieveFileInfo = new List<SevenZip.ArchiveFileInfo>();
+                List<SevenZip.ArchiveFileInfo> archiveFiles = new List<SevenZip.ArchiveFileInfo>();
                 foreach (OLMFileInfo file in olmfileInfo)
                 {
                     if (objFOLDER.FolderPath == file.FolderPath && file.FileName.ToLower().Contains("message_"))
                     {
-                        archieveFileInfo.Add(file.entry);
+                        archiveFiles.Add(file.entry);
                     }
                 }
-                if (archieveFileInfo.Count == 0)
+                if (archiveFiles.Count == 0)
                 {
                     continue;
                 }
                 string folderPath = destination + "\\" + DestinationStoreName + "\\" + objFOLDER.FolderTreePath + "\\";
-                BGW.ReportProgress(0, new object[] { archieveFileInfo.Count + 1, "Exporting Folder " + objFOLDER.FolderTreePath + "..." });
+                worker.ReportProgress(0, new object[] { archiveFiles.Count + 1, "Exporting Folder " + objFOLDER.FolderTreePath + "..." });
 
                 int folderCounter = 0;
                 int fileNumber = 0;
-                foreach (SevenZip.ArchiveFileInfo entries in archieveFileInfo)
+                foreach (SevenZip.ArchiveFileInfo entries in archiveFiles)
                 {
-                    if (BGW.CancellationPending)
+                    if (worker.CancellationPending)
                     {
                         e.Cancel = true;
                         return;
@@ -171,7 +171,7 @@ namespace GalreNor
                             } while (File.Exists(msgPath));
                             MapiMsg.Save(msgPath, Aspose.Email.SaveOptions.DefaultEml);
                             folderCounter++;
-                            BGW.ReportProgress(folderCounter, new object[] { null, "Exporting " + folderCounter + "/" + archieveFileInfo.Count + "   " + MapiMsg.Subject + "..." });
+                            worker.ReportProgress(folderCounter, new object[] { null, "Exporting " + folderCounter + "/" + archiveFiles.Count + "   " + MapiMsg.Subject + "..." });
                         }
                         catch
                         {
@@ -215,9 +215,9 @@ namespace GalreNor
 
         private void OLMExportOptions_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (BGW.IsBusy)
+            if (worker.IsBusy)
             {
-                BGW.CancelAsync();
+                worker.CancelAsync();
             }
         }
     }
