@@ -119,11 +119,11 @@ namespace GalreNor
         {
             string destination = (string)((object[])e.Argument)[0];
             List<OLMFolderInfo> checkedFolders = (List<OLMFolderInfo>)((object[])e.Argument)[1];
-            OlmExtractor readPST = new OlmExtractor();
-            readPST.SetBaseDirectory(tempPath);
-            readPST.SetFileInfos(olmfileInfo);
-            readPST.SetFolderInfos(olmfolderInfo);
-            readPST.SetArchiveExtractor(zipfile);
+            OlmExtractor olmReader = new OlmExtractor();
+            olmReader.SetBaseDirectory(tempPath);
+            olmReader.SetFileInfos(olmfileInfo);
+            olmReader.SetFolderInfos(olmfolderInfo);
+            olmReader.SetArchiveExtractor(zipfile);
             e.Result = 0;
 
             foreach (OLMFolderInfo objFOLDER in checkedFolders)
@@ -152,7 +152,7 @@ namespace GalreNor
                         e.Cancel = true;
                         return;
                     }
-                    OLMMessageInfo messageInfo = readPST.LoadMessageFromArchive(entries);
+                    OLMMessageInfo messageInfo = olmReader.LoadMessageFromArchive(entries);
                     if (messageInfo.messagetype == "mail")
                     {
                         if (SoftwareAs.ToLower() != "free" && folderCounter > 29)
@@ -161,7 +161,7 @@ namespace GalreNor
                         }
                         try
                         {
-                            MapiMessage MapiMsg = readPST.ConvertToMapiMessage(messageInfo);
+                            MapiMessage MapiMsg = olmReader.ConvertToMapiMessage(messageInfo);
                             Directory.CreateDirectory(folderPath);
                             string msgPath;
                             do
