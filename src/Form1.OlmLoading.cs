@@ -60,27 +60,27 @@ namespace GalreNor
             });
             IsTreeReady = true;
         }
-        private void ProcessOlmFile(string ExtractFilePath, TreeNode rootNode)
+        private void ProcessOlmFile(string olmFilePath, TreeNode rootNode)
         {
-            OLMFile(ExtractFilePath);
+            OpenOlmFile(olmFilePath);
             ReadOLMFile();
             ExtractFolderInfo(rootNode);
             olmReader.SetArchiveExtractor(ArchiveExtractor);
         }
 
-        public void OLMFile(string filename)
+        public void OpenOlmFile(string filename)
         {
             try
             {
                 olmReader = new OlmExtractor();
-                string display_path = Path.GetDirectoryName(Application.ExecutablePath);
+                string programFolder = Path.GetDirectoryName(Application.ExecutablePath);
                 if (IsOS64Bit())
                 {
-                    SevenZipBase.SetLibraryPath(display_path + @"\libray\7z64.dll");
+                    SevenZipBase.SetLibraryPath(programFolder + @"\libray\7z64.dll");
                 }
                 else
                 {
-                    SevenZipBase.SetLibraryPath(display_path + @"\libray\7z86.dll");
+                    SevenZipBase.SetLibraryPath(programFolder + @"\libray\7z86.dll");
                 }
                 ArchiveExtractor = new SevenZipExtractor(filename);
             }

@@ -312,15 +312,15 @@ namespace GalreNor
             }
         }
 
-        private bool connect(string txtUserMail, string txtPassword, string ImportImapServer, string Security, string ImportImapPort)
+        private bool connect(string userMail, string password, string ImportImapServer, string Security, string ImportImapPort)
         {
             connected = false;
             try
             {
                 imapClient = new Aspose.Email.Clients.Imap.ImapClient();
                 imapClient.Host = ImportImapServer;
-                imapClient.Username = txtUserMail;
-                imapClient.Password = txtPassword;
+                imapClient.Username = userMail;
+                imapClient.Password = password;
                 imapClient.Port = int.Parse(ImportImapPort);
                 if (Security == "SSL")
                 {
@@ -710,7 +710,7 @@ namespace GalreNor
         }
 
 
-        private void Write2StoreRootWithFolderStructure(string Rootfoldername, MapiMessage msg)
+        private void Write2StoreRootWithFolderStructure(string messageClass, MapiMessage msg)
         {
             try
             {
@@ -719,7 +719,7 @@ namespace GalreNor
 
                     try
                     {
-                        if (Rootfoldername == "PR_MESSAGE_CLASS : IPM.Post" || Rootfoldername == "User")
+                        if (messageClass == "PR_MESSAGE_CLASS : IPM.Post" || messageClass == "User")
                         {
                             WriteEmailToStore(msg);
                         }
