@@ -24,7 +24,7 @@ namespace GalreNor
         /// <param name="e"></param>
         private void OpenBuyPage(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(product.pd_buyurl);
+            OpenInBrowser(product.pd_buyurl);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace GalreNor
         /// <param name="e"></param>
         private void OpenPurchaseLink(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(product.pd_buyurl);
+            OpenInBrowser(product.pd_buyurl);
         }
 
         private void OpenOlmExportDialog(object sender, EventArgs e)
@@ -72,8 +72,8 @@ namespace GalreNor
             exportOptions.SoftwareAs = this.activationStatus;
             exportOptions.tempPath = this.ExtractFolder;
             exportOptions.StartPosition = FormStartPosition.CenterScreen;
-            exportOptions.FormClosed += delegate { exportOptions = null; };
             exportOptions.ShowDialog();
+            exportOptions.Dispose();
         }
 
         private void OpenGMailMigrator(object sender, EventArgs e)
@@ -97,6 +97,7 @@ namespace GalreNor
             migrator.FormClosed += HandleEmptyFormClosed;
 
             migrator.ShowDialog();
+            migrator.Dispose();
         }
 
         private void ShowRegistrationDialog(object sender, EventArgs e)
@@ -108,9 +109,10 @@ namespace GalreNor
                 dialog.Owner = this;
                 dialog.ShowLicense(license);
                 dialog.StartPosition = FormStartPosition.CenterScreen;
-                dialog.FormClosed += delegate { this.Enabled = true; dialog = null; };
+                dialog.FormClosed += delegate { this.Enabled = true; };
 
                 dialog.ShowDialog();
+                dialog.Dispose();
             }
         }
 

@@ -43,7 +43,7 @@ namespace GalreNor
             this.CcLabel = new System.Windows.Forms.Label();
             this.ccCaption = new System.Windows.Forms.Label();
             this.ToLabel = new System.Windows.Forms.Label();
-            this.bccCaption = new System.Windows.Forms.Label();
+            this.toCaption = new System.Windows.Forms.Label();
             this.subjectCaption = new System.Windows.Forms.Label();
             this.FromLabel = new System.Windows.Forms.Label();
             this.dateCaption = new System.Windows.Forms.Label();
@@ -387,13 +387,13 @@ namespace GalreNor
             // olvColFrom
             // 
             this.FromColumn.AspectName = "From";
-            this.FromColumn.Text = "Subject";
+            this.FromColumn.Text = "From";
             this.FromColumn.Width = 260;
             // 
             // olvColTo
             // 
             this.SubjectColumn.AspectName = "Subject";
-            this.SubjectColumn.Text = "From";
+            this.SubjectColumn.Text = "Subject";
             this.SubjectColumn.Width = 260;
             // 
             // olvColDateTime
@@ -448,21 +448,21 @@ namespace GalreNor
             // 
             // label10
             // 
-            this.bccCaption.AutoSize = true;
-            this.bccCaption.BackColor = System.Drawing.Color.Transparent;
-            this.bccCaption.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.bccCaption.Location = new System.Drawing.Point(2, 41);
-            this.bccCaption.Name = "label10";
-            this.bccCaption.Size = new System.Drawing.Size(26, 13);
-            this.bccCaption.TabIndex = 38;
-            this.bccCaption.Text = "BCC:";
+            this.toCaption.AutoSize = true;
+            this.toCaption.BackColor = System.Drawing.Color.Transparent;
+            this.toCaption.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.toCaption.Location = new System.Drawing.Point(2, 41);
+            this.toCaption.Name = "label10";
+            this.toCaption.Size = new System.Drawing.Size(26, 13);
+            this.toCaption.TabIndex = 38;
+            this.toCaption.Text = "To:";
             // 
             // label3
             // 
             this.subjectCaption.AutoSize = true;
             this.subjectCaption.BackColor = System.Drawing.Color.Transparent;
             this.subjectCaption.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.subjectCaption.Location = new System.Drawing.Point(2, 0);
+            this.subjectCaption.Location = new System.Drawing.Point(2, 23);
             this.subjectCaption.Name = "label3";
             this.subjectCaption.Size = new System.Drawing.Size(42, 13);
             this.subjectCaption.TabIndex = 34;
@@ -516,7 +516,7 @@ namespace GalreNor
             this.fromCaption.AutoSize = true;
             this.fromCaption.BackColor = System.Drawing.Color.Transparent;
             this.fromCaption.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.fromCaption.Location = new System.Drawing.Point(2, 23);
+            this.fromCaption.Location = new System.Drawing.Point(2, 0);
             this.fromCaption.Name = "label9";
             this.fromCaption.Size = new System.Drawing.Size(54, 13);
             this.fromCaption.TabIndex = 35;
@@ -612,7 +612,7 @@ namespace GalreNor
             this.treeSplitter.Panel2.Controls.Add(this.AttachmentList);
             this.treeSplitter.Panel2.Controls.Add(this.ToLabel);
             this.treeSplitter.Panel2.Controls.Add(this.fromCaption);
-            this.treeSplitter.Panel2.Controls.Add(this.bccCaption);
+            this.treeSplitter.Panel2.Controls.Add(this.toCaption);
             this.treeSplitter.Panel2.Controls.Add(this.DateLabel);
             this.treeSplitter.Panel2.Controls.Add(this.subjectCaption);
             this.treeSplitter.Panel2.Controls.Add(this.SubjectLabel);

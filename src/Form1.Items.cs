@@ -417,7 +417,7 @@ namespace GalreNor
                        }
                    }
                }
-               catch { }
+               catch { throw; }
            }
            catch (Exception ex)
            {
@@ -494,7 +494,7 @@ namespace GalreNor
                    }
                    catch (Exception e)
                    {
-                       
+                       MessageBox.Show(e.Message);
                    }
                }
                string filePath;

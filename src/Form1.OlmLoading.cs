@@ -90,6 +90,7 @@ namespace GalreNor
                 {
                     progressForm.prStatus = e.Message;
                 });
+                throw;
             }
         }
         public  void ReadOLMFile()
@@ -102,6 +103,7 @@ namespace GalreNor
                 }
                 if (ArchiveExtractor != null)
                 {
+                    int unreadEntries = 0;
                     foreach (ArchiveFileInfo entry in ArchiveExtractor.ArchiveFileData)
                     {
                         try
@@ -128,16 +130,18 @@ namespace GalreNor
                         }
                         catch (Exception)
                         {
-
+                            unreadEntries++;
                         }
                         folderTree.Invoke((MethodInvoker)delegate ()
                         {
                             progressForm.prStatus = entry.FileName;
                         });
                     }
+                    if (unreadEntries > 0)
+                        MessageBox.Show(unreadEntries + " entries of the archive could not be read and are not shown.");
                 }
             }
-            catch { }
+            catch { throw; }
         }
 
 
@@ -373,8 +377,8 @@ namespace GalreNor
                 dialog.ShowLicense(license);
                 dialog.ShowProduct(product);
                 dialog.StartPosition = FormStartPosition.CenterScreen;
-                dialog.FormClosed += delegate { dialog = null; };
                 dialog.ShowDialog();
+                dialog.Dispose();
             }
         }
         private void OnBuyClick(object sender, EventArgs e)
@@ -395,9 +399,9 @@ namespace GalreNor
                 activationForm.FormClosed += delegate
                 {
                     this.Enabled = true;
-                    activationForm = null;
                 };
                 activationForm.ShowDialog();
+                activationForm.Dispose();
             }
         }
         private void ShowLicenseDialog(object sender, EventArgs e)
@@ -413,9 +417,9 @@ namespace GalreNor
                 dialog.FormClosed += delegate
                 {
                     this.Enabled = true;
-                    dialog = null;
                 };
                 dialog.ShowDialog();
+                dialog.Dispose();
             }
         }
 

@@ -80,7 +80,7 @@ namespace GalreNor
         private Label CcLabel;
         private Label ccCaption;
         private Label ToLabel;
-        private Label bccCaption;
+        private Label toCaption;
         private Label subjectCaption;
         private Label FromLabel;
         private Label dateCaption;
@@ -556,7 +556,8 @@ namespace GalreNor
                 dialogState.loadDialog.Owner = this;
                 dialogState.loadDialog.StartPosition = FormStartPosition.CenterScreen;
                 dialogState.loadDialog.FormClosed += new FormClosedEventHandler(dialogState.OnLoadDialogClosed);
-                dialogState.loadDialog.ShowDialog();
+                using (dialogState.loadDialog)
+                    dialogState.loadDialog.ShowDialog();
             }
             catch (System.Exception ex)
             {

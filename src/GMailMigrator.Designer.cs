@@ -16,6 +16,10 @@ namespace GalreNor
                 {
                     components.Dispose();
                 }
+                if (disposing)
+                {
+                    imapClient.Dispose();
+                }
             }
             finally
             {

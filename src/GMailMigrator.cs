@@ -293,17 +293,20 @@ namespace GalreNor
             Presentation = "";
             System.Threading.Thread connectThread = new System.Threading.Thread(connect_Thread);
             connectThread.Start();
+            btnStart.Enabled = false;
             while (connected == false && connectThread.IsAlive)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(100);
             }
+            btnStart.Enabled = true;
         }
 
         private void connect_Thread()
         {
             try
             {
+                imapClient.Dispose();
                 imapClient = null;
                 connected = connect(UserName, Password, ImportImapServer, ImportImapSecurity, ImportImapPort);
             }
@@ -361,7 +364,7 @@ namespace GalreNor
                         lblStatus.Text = "srOpenConnection";
                     }
                     imapFolders = imapClient.ListFolders();
-                    if (ImportImapServer != "mail.mailhost.example" || ImportImapServer != "INBOX")
+                    if (ImportImapServer != "mail.mailhost.example" && ImportImapServer != "INBOX")
                     {
                         if (imapFolders.Count > 0)
                         {
@@ -674,6 +677,7 @@ namespace GalreNor
                                                 }
                                                 catch
                                                 {
+                                                    failedCount++;
                                                 }
                                             }
                                         }

@@ -452,7 +452,7 @@ namespace Olm
                 }
                 if (!(string.IsNullOrEmpty(contactInfo.OPFContactCopySetNameSuffix)) == true)
                 {
-                    mapiContact.NameInfo.Initials = contactInfo.OPFContactCopySetNameSuffix;
+                    mapiContact.NameInfo.Generation = contactInfo.OPFContactCopySetNameSuffix;
                 }
                 if (!(string.IsNullOrEmpty(contactInfo.OPFContactCopySpousesName)) == true)
                 {
@@ -460,7 +460,7 @@ namespace Olm
                 }
                 if (!(string.IsNullOrEmpty(contactInfo.OPFContactCopyTitle)) == true)
                 {
-                    mapiContact.ProfessionalInfo.Title = contactInfo.OPFContactCopyTitle;
+                    mapiContact.NameInfo.DisplayNamePrefix = contactInfo.OPFContactCopyTitle;
                 }
 
             }
@@ -1049,7 +1049,7 @@ namespace Olm
                             s = item.Value;
                             s = s.Replace("\t", "");
                             s = s.Replace("\r\n", "");
-                            _emailInfo.HasRichText = item.Value;
+                            _emailInfo.HasRichText = s;
                             break;
                         }
                     case ("OPFMessageGetIsRead"):
@@ -2436,8 +2436,9 @@ namespace Olm
                         messageInfo = ParseOlmMessage(recieve.Root);
                     }
                 }
-                catch (Exception)
+                catch (Exception exp)
                 {
+                    System.Windows.Forms.MessageBox.Show(exp.Message);
                 }
             }
             int attcounter = 0;
@@ -2507,8 +2508,9 @@ namespace Olm
 
                 }
             }
-            catch (Exception)
+            catch (Exception exp)
             {
+                System.Windows.Forms.MessageBox.Show(exp.Message);
             }
 
             int attcounter = 0;

@@ -36,7 +36,7 @@ namespace Aspose.Email.Clients.Imap
     {
     }
 
-    public class ImapClient
+    public class ImapClient : IDisposable
     {
         private readonly MailKit.Net.Imap.ImapClient client = new MailKit.Net.Imap.ImapClient();
 
@@ -130,6 +130,12 @@ namespace Aspose.Email.Clients.Imap
             Open();
             MimeMessage message = MimeMessage.Load(emlPath);
             client.GetFolder(folderName).Append(message, MessageFlags.None);
+        }
+
+        /// <summary>Closes the connection to the server.</summary>
+        public void Dispose()
+        {
+            client.Dispose();
         }
 
         // Connects and logs in unless that is done; a failure throws with the server's reason.

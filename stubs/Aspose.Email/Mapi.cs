@@ -204,7 +204,9 @@ namespace Aspose.Email.Mapi
 
         public string Nickname { get; set; }
 
-        public string Initials { get; set; }
+        public string DisplayNamePrefix { get; set; }
+
+        public string Generation { get; set; }
     }
 
     public class MapiContactElectronicAddress

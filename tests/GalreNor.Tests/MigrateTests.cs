@@ -27,8 +27,10 @@ namespace GalreNor.Tests
             Ui.Run(() => Ui.WithMainForm(form =>
             {
                 Ui.OpenOlm(form, olm);
+                GMailMigrator migrator = null;
                 Ui.OnForm<GMailMigrator>(m =>
                 {
+                    migrator = m;
                     ((TextBox)Ui.Field(m, "txtUserName")).Text = user ?? User;
                     ((TextBox)Ui.Field(m, "txtPassword")).Text = password;
                     ((TextBox)Ui.Field(m, "txtImapServer")).Text = "127.0.0.1";
@@ -44,6 +46,7 @@ namespace GalreNor.Tests
                     m.Close();
                 });
                 ((ToolStrip)Ui.Field(form, "toolbar")).Items.Cast<ToolStripItem>().First(i => i.Text == "Details").PerformClick();
+                Assert.True(migrator.IsDisposed);
             }));
             return status;
         }

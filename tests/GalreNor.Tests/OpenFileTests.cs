@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -29,6 +31,18 @@ namespace GalreNor.Tests
                 var files = (List<OLMFileInfo>)Ui.Field(form, "olmfileInfo");
                 Assert.Equal(new[] { "Local\\com.microsoft.__Messages\\Inbox", "Local\\Tasks" }, files.Select(f => f.FolderPath));
                 Assert.Equal(new[] { "message_00001.xml", "Tasks.xml" }, files.Select(f => f.FileName));
+            }));
+        }
+
+        [Fact]
+        public void AnArchiveThatCannotBeOpenedIsReported()
+        {
+            string olm = Path.Combine(Path.GetTempPath(), "olmtest-" + Guid.NewGuid().ToString("N") + ".olm");
+            File.WriteAllText(olm, "not an archive");
+            Ui.Run(() => Ui.WithMainForm(form =>
+            {
+                Ui.OpenOlm(form, olm);
+                Assert.Contains(Ui.BoxTexts(), t => t.Contains("Central Directory"));
             }));
         }
 

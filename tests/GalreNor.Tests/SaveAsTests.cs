@@ -15,8 +15,10 @@ namespace GalreNor.Tests
         static string SaveAs(Form1 form, string destination)
         {
             string status = null;
+            OLMExportOptions dialog = null;
             Ui.OnForm<OLMExportOptions>(d =>
             {
+                dialog = d;
                 ((TextBox)Ui.Field(d, "txtDestination")).Text = destination;
                 ((Button)Ui.Field(d, "btnStart")).PerformClick();
                 Label label = (Label)Ui.Field(d, "lblStatus");
@@ -27,6 +29,7 @@ namespace GalreNor.Tests
                 d.Close();
             });
             ((ToolStripMenuItem)Ui.Field(form, "saveAsMenuItem")).PerformClick();
+            Assert.True(dialog.IsDisposed);
             return status;
         }
 

@@ -23,6 +23,7 @@ namespace GalreNor.Tests
             Attachment, "%PDF fake",
             Inbox + "/message_00002.xml", Olm.MailXml("Lunch?", "Bob Jones", "bob@example.com", "Noon"),
             Inbox + "/Sub/message_00003.xml", Olm.MailXml("In sub", "Carol", "carol@example.com", "sub"),
+            Inbox + "/Sub/message_00004.xml", "<?xml version=\"1.0\"?><emails><email><OPFMessageCopySubject>Cut off",
             "Local/Address Book/Contacts.xml", "<contacts><contact><OPFContactCopyFirstName>Dana</OPFContactCopyFirstName>" +
                 "<OPFContactCopyLastName>Scully</OPFContactCopyLastName><OPFContactCopyCellPhone>555-0100</OPFContactCopyCellPhone>" +
                 "<OPFContactCopyDefaultEmailAddress><EmailAddress OPFContactEmailAddress=\"dana@fbi.gov\" OPFContactEmailDisplayName=\"Dana Scully\"/>" +
@@ -60,6 +61,13 @@ namespace GalreNor.Tests
 
         static string Text(Form1 form, string control) => ((Control)Ui.Field(form, control)).Text;
 
+        /// <summary>The caption on the left of a value label, on its line.</summary>
+        static string Caption(Form1 form, string label)
+        {
+            var value = (Control)Ui.Field(form, label);
+            return value.Parent.Controls.Cast<Control>().Single(c => c.Top == value.Top && c.Left < value.Left).Text;
+        }
+
         [Fact]
         public void MailWithAttachmentIsListedAndShown()
         {
@@ -76,6 +84,7 @@ namespace GalreNor.Tests
                 Assert.Equal("Me(me@example.org)", Text(form, "ToLabel"));
                 Assert.Equal("Quarterly report", Text(form, "SubjectLabel"));
                 Assert.Equal(date, Text(form, "DateLabel"));
+                Assert.Equal(new[] { "From:", "To:", "Subject:" }, new[] { "FromLabel", "ToLabel", "SubjectLabel" }.Select(l => Caption(form, l)));
                 ListViewItem attachment = ((ListView)Ui.Field(form, "AttachmentList")).Items.Cast<ListViewItem>().Single();
                 Assert.Equal("report.pdf", attachment.Text);
                 Assert.True(attachment.ImageIndex >= 0);
@@ -90,6 +99,16 @@ namespace GalreNor.Tests
             {
                 string date = new DateTime(2024, 3, 5, 10, 20, 30).ToString();
                 Assert.Equal(new[] { "Dan(dan@example.com)|Old times|" + date }, SelectFolder(form, OldArchive));
+            }));
+        }
+
+        [Fact]
+        public void ADamagedMailIsReportedAndTheOthersListed()
+        {
+            Ui.Run(() => Ui.WithMainForm(form =>
+            {
+                Assert.Equal(new[] { "Carol(carol@example.com)|In sub|" + new DateTime(2024, 3, 5, 10, 20, 30) }, SelectFolder(form, Inbox + "/Sub"));
+                Assert.Contains(Ui.BoxTexts(), t => t.Contains("Unexpected end of file"));
             }));
         }
 

@@ -21,6 +21,7 @@ namespace GalreNor.Tests
                     toolbar.Items.OfType<ToolStripButton>().Where(b => b.Visible).Select(b => b.Text));
                 Assert.Empty(((TreeView)Ui.Field(form, "folderTree")).Nodes);
                 Assert.Equal(0, ((FastObjectListView)Ui.Field(form, "MessageList")).VirtualListSize);
+                Assert.Equal(new[] { "From", "Subject", "Sent" }, new[] { "FromColumn", "SubjectColumn", "DateColumn" }.Select(c => ((OLVColumn)Ui.Field(form, c)).Text));
                 Assert.True(((ToolStripButton)Ui.Field(form, "activationButton")).Visible);
                 Assert.Single(Ui.BoxTexts());
             }));
